@@ -1,0 +1,47 @@
+/*
+ * Prompt that plays rewarded video 5 through ConsoliAds when one is ready and otherwise rewrites
+ * its label; each completed video sends onVideoCompeletedMessage to TargetObject.
+ */
+using System;
+using UnityEngine;
+
+public class RewardedVideo : MonoBehaviour
+    {
+    public int rewardedVideoSequenceNumber = -1;
+
+    public GameObject TargetObject;
+    public String onVideoCompeletedMessage;
+
+    // Use this for initialization
+    void Start()
+        {
+        // The handler stays on the static event, so this instance reacts to every completed
+        // rewarded video, including ones other objects started.
+        ConsoliAds.onRewardedVideoAdCompletedEvent += onRewardedVideoCompleted;
+            gameObject.transform.FindChild("bg").transform.FindChild("text").transform.GetComponent<Renderer>().sortingOrder = 53;
+        }
+
+    // Update is called once per frame
+    void Update()
+        {
+        }
+    void onRewardedVideoCompleted()
+        {
+        TargetObject.SendMessage(onVideoCompeletedMessage);
+        }
+
+    void onWatchVideoPressed()
+        {
+        if (ConsoliAds.Instance.IsRewardedVideoAvailable(5))
+            {
+            ConsoliAds.Instance.ShowRewardedVideo(5);
+            }
+        else
+            {
+            gameObject.transform.FindChild("bg").transform.FindChild("text").GetComponent<TextMesh>().text = "Video Not Available";
+            }
+        }
+    void onSkipButtonPressed()
+        {
+        gameObject.transform.position = new Vector2(500, 500);
+        }    }
