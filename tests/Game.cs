@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Standin;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+// Starts the game as the player does, on a saved game of its own, and plays it with the player's
+// typed commands; keeps every log line.
+public class Game : IDisposable
+{
+	public readonly List<string> Log = new List<string> ();
+	readonly string prefs = Path.Combine (Path.GetTempPath (), "supermarket-test-" + Guid.NewGuid () + ".txt");
+	CommandRunner runner;
+
+	public Game (int seed = 1)
+	{
+		Runtime.PrefsFile = prefs;
+		UnityEngine.Random.InitState (seed);
+		Runtime.Log = Log.Add;
+	}
+
+	// Saved values set before the game starts, as a saved game would have them.
+	public Game Saved (string key, int value)
+	{
+		PlayerPrefs.SetInt (key, value);
+		return this;
+	}
+
+	public Game Start ()
+	{
+		runner = new CommandRunner (Log.Add);
+		runner.Begin ();
+		return this;
+	}
+
+	public Game Do (params string[] commands)
+	{
+		foreach (string c in commands)
+			runner.Run (c);
+		return this;
+	}
+
+	public Game Wait (float seconds) { return Do ("wait " + seconds.ToString (System.Globalization.CultureInfo.InvariantCulture)); }
+
+	public string Scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name; } }
+
+	public GameObject Find (string name) { return GameObject.Find (name); }
+
+	public static int Int (string key) { return PlayerPrefs.GetInt (key); }
+
+	public bool Logged (string text) { return Log.Any (l => l.Contains (text)); }
+
+	public void Dispose ()
+	{
+		Runtime.Reset ();
+		Runtime.Log = Console.WriteLine;
+		Runtime.PrefsFile = null;
+		File.Delete (prefs);
+	}
+}
