@@ -37,7 +37,7 @@ public class BonusSceneScript : MonoBehaviour {
 		Debug.LogError("......... LAST DATE "+savedTime);
 		DateTime LastMinimizedDate = DateTime.Parse(savedTime); 
 		Debug.LogError("......... date Format "+DateTime.Now.Subtract(LastMinimizedDate).Days);
-		int daysPassed = DateTime.Now.Subtract(LastMinimizedDate).Minutes;
+		int daysPassed = (int)DateTime.Now.Subtract(LastMinimizedDate).TotalMinutes;
 		if(daysPassed >= 480){
 			return true;
 		}

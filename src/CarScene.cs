@@ -93,6 +93,6 @@ public class CarScene : MonoBehaviour {
 
 	public void goToStoreFromUpgrade(){
 		GameManager.Instance.comingFromScene = GameManager.SceneName.Upgrade;
-		Application.LoadLevel (3);
+		Application.LoadLevel (4);
 	}
 }

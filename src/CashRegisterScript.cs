@@ -68,7 +68,7 @@ public class CashRegisterScript : MonoBehaviour {
 		
 		// Shared starting x position for the balance payment, kept in GameManager.
 		GameManager.Instance.xPosOfBalancePmt=0.6f;
-		Customer c =levelMngr.getCurrentCustomer();
+		CustomerBO c =levelMngr.getCurrentCustomer();
 
 		paymentBtn.GetComponent<tk2dButton>().enabled=false;
 		if(c.paymentMode==PaymentMode.Cash){

@@ -8,6 +8,7 @@ using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using CaptureAndSaveLib;
 
 public class FSCMainScript : MonoBehaviour
     {

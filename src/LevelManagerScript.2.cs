@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using CaptureAndSaveLib;
-using UnityEngine.Advertisements;
 
 public partial class LevelManagerScript : MonoBehaviour
 {

@@ -1,9 +1,5 @@
 using UnityEngine;
 using System;
-using TouchScript.Gestures;
-using TouchScript;
-using DG.Tweening;
-using MarchingBytes;
 using UnityEngine.UI;
 using Array = System.Array;
 

@@ -11,7 +11,7 @@ public partial class LevelManagerScript : MonoBehaviour
     void showCarScene(string rackName)
     {
         GameManager.Instance.CurrentLevelRack = rackName;
-        Application.LoadLevel(4);
+        Application.LoadLevel(5);
     }
 
     IEnumerator showDayDialog()

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GoogleMobileAds.Api;
 using UnityEngine.SceneManagement;
-using UnityEngine.Advertisements;
 using CaptureAndSaveLib;
 
 

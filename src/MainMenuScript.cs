@@ -137,7 +137,7 @@ public class MainMenuScript : MonoBehaviour
 	{
 		ConsoliAds.Instance.LogScreen ("Store Btn Button Clicked");
 		GameManager.Instance.comingFromScene = GameManager.SceneName.MainMenu;
-		Application.LoadLevel (3);
+		Application.LoadLevel (4);
 
 	}
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DigitalRuby.PyroParticles;
 
 public class Utils
 {
@@ -96,7 +95,7 @@ public class Utils
 	}
 	
 	public static void add_TwentyFiveThousand_SupaCoins(){
-		PlayerPrefs.SetInt ("COINS_EARNED", PlayerPrefs.GetInt ("COINS_EARNED") + 15000);
+		PlayerPrefs.SetInt ("COINS_EARNED", PlayerPrefs.GetInt ("COINS_EARNED") + 25000);
 	}
 	
 	public static void add_FiftyThousand_SupaCoins(){

@@ -15,5 +15,6 @@ public static class BuildList
 			new KeyValuePair<string, Action> ("NewStoreScene", StoreSetup.Build),
 			new KeyValuePair<string, Action> ("CarScene", CarSetup.Build),
 		};
+		Purchases.Register ();
 	}
 }
