@@ -234,3 +234,12 @@ namespace UnityEngine.SceneManagement
 		public static void LoadScene (string sceneName) { Runtime.LoadScene (Runtime.SceneIndex (sceneName)); }
 	}
 }
+
+namespace UnityEngine
+{
+	public static class WWW
+	{
+		// Escapes a string for a URL as Unity's WWW.EscapeURL does: spaces become '+'.
+		public static string EscapeURL (string s) { return Uri.EscapeDataString (s).Replace ("%20", "+"); }
+	}
+}
