@@ -21,6 +21,8 @@ public class Game : IDisposable
 		Runtime.PrefsFile = prefs;
 		UnityEngine.Random.InitState (seed);
 		Runtime.Log = Log.Add;
+		// Each test is a new start of the app: no game state kept from another test's run.
+		typeof (GameManager).GetField ("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue (null, null);
 	}
 
 	// Saved values set before the game starts, as a saved game would have them.

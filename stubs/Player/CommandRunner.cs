@@ -146,6 +146,10 @@ public class CommandRunner
 			line += " text=\"" + text.text + "\"";
 		if (!Shown (go))
 			line += " [hidden]";
+		tk2dButton button = go.GetComponent<tk2dButton> ();
+		UnityEngine.UI.Button uiButton = go.GetComponent<UnityEngine.UI.Button> ();
+		if ((button != null && !button.enabled) || (uiButton != null && !uiButton.interactable))
+			line += " [disabled]";
 		output (line);
 		foreach (Transform c in go.transform)
 			Show (c.gameObject, depth + 1);
