@@ -568,7 +568,7 @@ public class DialogScript : MonoBehaviour
 		if (this.type == DialogScript.DialogType.RestartGameDialog)
 		{
 			this.gameObject.transform.position = new Vector2(-11f, 0f);
-			GameObject.Find("StoreScene").SendMessage("resetAllPreferences");
+			(GameObject.Find("StoreScene") ?? GameObject.Find("MainMenu")).SendMessage("resetAllPreferences");
 		}
 	}
 
@@ -674,6 +674,7 @@ public class DialogScript : MonoBehaviour
 		if (this.type == DialogScript.DialogType.RestartGameDialog)
 		{
 			this.gameObject.transform.position = new Vector2(-11f, 0f);
+			GameObject.Find("MainMenu")?.GetComponent<MainMenuScript>().enableMenu(true);
 		}
 	}
 

@@ -26,7 +26,7 @@ public static class MainMenuSetup
 		menu.AddComponent<LockInApps> ();
 
 		SceneKit.Sprite ("Maintitle", "main_title", 0f, 2.6f, (int)GameManager.SortingOrder.UI);
-		MenuKit.Particles ("Sparkles", 0f, 2.6f);
+		SceneKit.Particles ("Sparkles", 0f, 2.6f);
 		SceneKit.Sprite ("boy", "boy", -4f, -0.4f, (int)GameManager.SortingOrder.Customer);
 		SceneKit.Sprite ("Girl", "girl", 0.9f, -0.4f, (int)GameManager.SortingOrder.Customer);
 
@@ -90,7 +90,7 @@ public static class MainMenuSetup
 		coins.transform.localScale = new Vector3 (0f, 0f, 1f);
 		SceneKit.Text ("lowerText", "Pick a box", 0f, -2f, popup);
 		SceneKit.Sprite ("rays", "DailyBonus_rays", 0f, -0.5f, 20, popup).GetComponent<Renderer> ().enabled = false;
-		MenuKit.Particles ("stars", 0f, -0.5f, popup);
+		SceneKit.Particles ("stars", 0f, -0.5f, popup);
 		SceneKit.Sprite ("bonusBanner", "DailyBonus_banner", 0f, 1.2f, 22, popup);
 
 		// The shuffle: red and blue swap slots, then purple and green, then the four swap in pairs.

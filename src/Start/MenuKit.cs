@@ -12,15 +12,6 @@ public static class MenuKit
 		script.GetType ().GetField (field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue (script, value);
 	}
 
-	// A particle system with the renderer that the scripts read its sorting order from.
-	public static GameObject Particles (string name, float x, float y, GameObject parent = null)
-	{
-		GameObject go = SceneKit.Particles (name, x, y, parent);
-		if (go.GetComponent<Renderer> () == null)
-			go.AddComponent<Renderer> ();
-		return go;
-	}
-
 	// A UI button whose On Click list holds the given call.
 	public static Button UIButton (string name, float x, float y, Action onClick, GameObject parent = null)
 	{

@@ -64,8 +64,11 @@ namespace UnityEngine
 		public void Stop () { isPlaying = false; }
 	}
 
+	public class ParticleSystemRenderer : Renderer { }
+
 	// A particle system placeholder: it is alive from Play until Stop, or for its duration when it
-	// does not loop.
+	// does not loop. As in Unity, it comes with its renderer.
+	[RequireComponent (typeof (ParticleSystemRenderer))]
 	public class ParticleSystem : Component
 	{
 		public bool loop = true;
