@@ -65,7 +65,7 @@ namespace UnityEngine
 	}
 
 	// A particle system placeholder: it is alive from Play until Stop, or for its duration when it
-	// does not loop.
+	// does not loop; with its children, while any of them is.
 	public class ParticleSystem : Component
 	{
 		public bool loop = true;
@@ -79,7 +79,7 @@ namespace UnityEngine
 		public void Stop () { playing = false; }
 		public void Stop (bool withChildren) { Stop (); }
 		public bool IsAlive () { return playing && (loop || Time.time - startedAt < duration); }
-		public bool IsAlive (bool withChildren) { return IsAlive (); }
+		public bool IsAlive (bool withChildren) { return withChildren ? Array.Exists (GetComponentsInChildren<ParticleSystem> (), p => p.IsAlive ()) : IsAlive (); }
 	}
 
 	public class RuntimeAnimatorController : Object { }
