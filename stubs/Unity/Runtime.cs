@@ -404,13 +404,14 @@ namespace Standin
 				Call (mb, "Start");
 			}
 			Input.MouseCallbacks ();
-			foreach (MonoBehaviour mb in Behaviours ())
+			// Start always comes before a component's first Update.
+			foreach (MonoBehaviour mb in Behaviours ().Where (b => b.started))
 				Call (mb, "Update");
 			float dt = Time.deltaTime;
 			foreach (Coroutine c in coroutines.ToList ())
 				if (!c.done && coroutines.Contains (c) && !(c.waitingOn is WaitForEndOfFrame) && Ready (c, dt))
 					Advance (c);
-			foreach (MonoBehaviour mb in Behaviours ())
+			foreach (MonoBehaviour mb in Behaviours ().Where (b => b.started))
 				Call (mb, "LateUpdate");
 			foreach (MonoBehaviour mb in Behaviours ())
 				Call (mb, "OnGUI");
