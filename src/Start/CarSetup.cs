@@ -15,9 +15,8 @@ public static class CarSetup
 		SceneKit.Sprite ("RearTyre", "tyre", -1.3f, -0.75f, 6, car);
 		SceneKit.Sprite ("FrontTyre", "tyre", 1.1f, -0.75f, 6, car);
 		SceneKit.Sprite ("Rack", "Shampoo_Rack_InCar", -1.1f, 0.35f, 5, car);
-		// The particle systems' renderers (placeholders).
-		SceneKit.Particles ("Glow", -1.1f, 0.35f, car).AddComponent<MeshRenderer> ();
-		SceneKit.Particles ("Sparkles", -1.1f, 0.35f, car).AddComponent<MeshRenderer> ();
+		SceneKit.Particles ("Glow", -1.1f, 0.35f, car);
+		SceneKit.Particles ("Sparkles", -1.1f, 0.35f, car);
 
 		SceneKit.Sound ("engineSound");
 		SceneKit.Sound ("brakeSound");
