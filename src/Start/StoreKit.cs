@@ -1,16 +1,8 @@
-using System.Reflection;
 using UnityEngine;
 
-// Helpers for the store and car scene setups (StoreSetup, CarSetup): the game dialog both scenes
-// show, and inspector fields the scripts keep private ([SerializeField]).
+// Helper for the store and car scene setups (StoreSetup, CarSetup): the game dialog both scenes show.
 public static class StoreKit
 {
-	// Sets a serialized field, as the inspector would.
-	public static void Field (object script, string name, object value)
-	{
-		script.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue (script, value);
-	}
-
 	// "GameDialog" with DialogScript and its parts, parked off screen until a dialog shows it.
 	// Each button sends the DialogScript method its name implies.
 	public static GameObject Dialog ()
