@@ -122,7 +122,7 @@ public static partial class GameplaySetup
 			"ItemPlaceParticles", "AngrySmoke", "MovementSpark", "Hit", "CoinsRainyParticles", "LevelCompleteParticles",
 			"autoServeEarnParticles", "unlockRackParticles" };
 		foreach (string name in names)
-			MenuKit.Particles (name, 0f, 0f);
+			SceneKit.Particles (name, 0f, 0f);
 		// Where they show: the bag, the help desk, the customer, the table.
 		GameObject.Find ("bagParticles").transform.position = new Vector3 (1.58f, -0.6f, 0f);
 		GameObject.Find ("Sparkles").transform.position = new Vector3 (0.6f, 3.6f, 0f);

@@ -399,10 +399,12 @@ namespace Standin
 			Time.time += Time.deltaTime;
 			Input.BeginFrame ();
 
-			foreach (MonoBehaviour mb in Behaviours ().Where (b => !b.started)) {
-				mb.started = true;
-				Call (mb, "Start");
-			}
+			// Components added by a Start are started in the same frame.
+			for (List<MonoBehaviour> toStart; (toStart = Behaviours ().Where (b => !b.started).ToList ()).Count > 0;)
+				foreach (MonoBehaviour mb in toStart) {
+					mb.started = true;
+					Call (mb, "Start");
+				}
 			Input.MouseCallbacks ();
 			// Start always comes before a component's first Update.
 			foreach (MonoBehaviour mb in Behaviours ().Where (b => b.started))
