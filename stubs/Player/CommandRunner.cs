@@ -94,6 +94,20 @@ public class CommandRunner
 		GameObject go = Find (name);
 		if (go == null)
 			output ("nothing shown is named '" + name + "'");
+		return go == null ? null : Touched (go);
+	}
+
+	// A touch on a part with no collider of its own lands on the nearest parent whose collider covers it.
+	static GameObject Touched (GameObject go)
+	{
+		if (go.GetComponent<Collider> () != null)
+			return go;
+		Vector3 p = go.transform.position;
+		for (Transform t = go.transform.parent; t != null; t = t.parent) {
+			Collider c = t.GetComponent<Collider> ();
+			if (c != null && c.enabled && c.bounds.Contains (new Vector3 (p.x, p.y, c.bounds.center.z)))
+				return t.gameObject;
+		}
 		return go;
 	}
 
@@ -105,7 +119,7 @@ public class CommandRunner
 			int end = rest.IndexOf ('"', 1);
 			if (end > 0) {
 				item = Resolve (rest.Substring (1, end - 1));
-				target = item == null ? null : Resolve (rest.Substring (end + 1));
+				target = Find (rest.Substring (end + 1));
 				return item != null && target != null;
 			}
 		}
@@ -113,8 +127,10 @@ public class CommandRunner
 		for (int i = 1; i < words.Length; i++) {
 			item = Find (string.Join (" ", words.Take (i)));
 			target = Find (string.Join (" ", words.Skip (i)));
-			if (item != null && target != null)
+			if (item != null && target != null) {
+				item = Touched (item);
 				return true;
+			}
 		}
 		output ("drag takes NAME TARGET of shown objects: '" + rest + "'");
 		return false;
