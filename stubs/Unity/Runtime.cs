@@ -439,9 +439,11 @@ namespace Standin
 				destroyQueue.Remove (d);
 				DestroyNow (d.Key);
 			}
+			// Loading stops at 0.9; the scene activates at the end of a later frame, once allowed.
 			if (pendingAsync != null) {
-				pendingAsync.progress = Math.Min (0.9f, pendingAsync.progress + 0.3f);
-				if (pendingAsync.progress >= 0.9f && pendingAsync.allowSceneActivation) {
+				if (pendingAsync.progress < 0.9f)
+					pendingAsync.progress = Math.Min (0.9f, pendingAsync.progress + 0.3f);
+				else if (pendingAsync.allowSceneActivation) {
 					AsyncOperation op = pendingAsync;
 					pendingAsync = null;
 					op.progress = 1f;
