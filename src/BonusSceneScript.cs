@@ -181,7 +181,7 @@ public class BonusSceneScript : MonoBehaviour {
 		MainObjBonusScene.transform.position = new Vector2 (100,0);
 		// Stores only a clock time; DateTime.Parse reads such text as that time on the current
 		// day.
-		PlayerPrefs.SetString ("PREF_LAST_MINIMIZED", DateTime.Now.ToString ("hh:mm:ss"));
+		PlayerPrefs.SetString ("PREF_LAST_MINIMIZED", DateTime.Now.ToString ("HH:mm:ss"));
 		
 		Application.LoadLevel (Application.loadedLevel);
 		

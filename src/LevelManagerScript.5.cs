@@ -685,9 +685,9 @@ public partial class LevelManagerScript : MonoBehaviour
     {
         GameManager.Instance.comingFromScene = GameManager.SceneName.Gameplay;
         setLevelPreference();
-        PlayerPrefs.SetString("PREF_LAST_MINIMIZED", System.DateTime.Now.ToString("hh:mm:ss"));
+        PlayerPrefs.SetString("PREF_LAST_MINIMIZED", System.DateTime.Now.ToString("HH:mm:ss"));
         Time.timeScale = 1;
-        PlayerPrefs.SetString("PREF_LAST_MINIMIZED", System.DateTime.Now.ToString("hh:mm:ss"));
+        PlayerPrefs.SetString("PREF_LAST_MINIMIZED", System.DateTime.Now.ToString("HH:mm:ss"));
         Application.LoadLevel(1);
     }
 

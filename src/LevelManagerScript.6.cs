@@ -411,7 +411,7 @@ public partial class LevelManagerScript : MonoBehaviour
         if (isGamePause)
         {
             Debug.LogError("saving date in level manager" + System.DateTime.Now.ToString("hh:mm:ss"));
-            PlayerPrefs.SetString("PREF_LAST_MINIMIZED", System.DateTime.Now.ToString("hh:mm:ss"));
+            PlayerPrefs.SetString("PREF_LAST_MINIMIZED", System.DateTime.Now.ToString("HH:mm:ss"));
         }
 
     }
