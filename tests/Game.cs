@@ -21,7 +21,12 @@ public class Game : IDisposable
 		Runtime.PrefsFile = prefs;
 		UnityEngine.Random.InitState (seed);
 		Runtime.Log = Log.Add;
-		// Each test is a new start of the app: no game state kept from another test's run.
+		NewApp ();
+	}
+
+	// Each test is a new start of the app: no game state kept from another test's run.
+	static void NewApp ()
+	{
 		typeof (GameManager).GetField ("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue (null, null);
 	}
 
@@ -30,6 +35,20 @@ public class Game : IDisposable
 	{
 		PlayerPrefs.SetInt (key, value);
 		return this;
+	}
+
+	public Game Saved (string key, string value)
+	{
+		PlayerPrefs.SetString (key, value);
+		return this;
+	}
+
+	// The player quits the app and starts it again on the same saved game.
+	public Game Restart ()
+	{
+		Do ("quit");
+		NewApp ();
+		return Start ();
 	}
 
 	public Game Start ()
