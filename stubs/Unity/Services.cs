@@ -86,7 +86,9 @@ namespace UnityEngine
 			if (pressed == null)
 				return;
 			GameObject go = pressed;
-			if (!go || !go.activeInHierarchy) {
+			// As in Unity, an object whose colliders are all turned off is not touched.
+			Collider[] colliders = go ? go.GetComponents<Collider> () : new Collider[0];
+			if (!go || !go.activeInHierarchy || (colliders.Length > 0 && !Array.Exists (colliders, c => c.enabled))) {
 				pressed = null;
 				return;
 			}
