@@ -15,7 +15,7 @@ using UnityEngine;
 public static partial class GameplaySetup
 {
 	// The world spots the scripts move things to, and the ones this layout hands them.
-	const float CalculatorY = -3.3f;        // the calculator slides in x to -3.55 and out to -6.42
+	const float CalculatorY = -2.9f;        // the calculator slides in x to -3.55 and out to -6.42
 	const float TrayX = 0f;                 // the cash tray slides in y to -1.89 and out to -5.31
 	const float CCMachineX = 0.73f;         // the card machine slides in y to -3.77 and out to -7.08
 
