@@ -64,8 +64,11 @@ namespace UnityEngine
 		public void Stop () { isPlaying = false; }
 	}
 
+	public class ParticleSystemRenderer : Renderer { }
+
 	// A particle system placeholder: it is alive from Play until Stop, or for its duration when it
-	// does not loop.
+	// does not loop; with its children, while any of them is. As in Unity, it comes with its renderer.
+	[RequireComponent (typeof (ParticleSystemRenderer))]
 	public class ParticleSystem : Component
 	{
 		public bool loop = true;
@@ -79,7 +82,7 @@ namespace UnityEngine
 		public void Stop () { playing = false; }
 		public void Stop (bool withChildren) { Stop (); }
 		public bool IsAlive () { return playing && (loop || Time.time - startedAt < duration); }
-		public bool IsAlive (bool withChildren) { return IsAlive (); }
+		public bool IsAlive (bool withChildren) { return withChildren ? Array.Exists (GetComponentsInChildren<ParticleSystem> (), p => p.IsAlive ()) : IsAlive (); }
 	}
 
 	public class RuntimeAnimatorController : Object { }

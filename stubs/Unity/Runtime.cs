@@ -399,18 +399,21 @@ namespace Standin
 			Time.time += Time.deltaTime;
 			Input.BeginFrame ();
 
-			foreach (MonoBehaviour mb in Behaviours ().Where (b => !b.started)) {
-				mb.started = true;
-				Call (mb, "Start");
-			}
+			// Components added by a Start are started in the same frame.
+			for (List<MonoBehaviour> toStart; (toStart = Behaviours ().Where (b => !b.started).ToList ()).Count > 0;)
+				foreach (MonoBehaviour mb in toStart) {
+					mb.started = true;
+					Call (mb, "Start");
+				}
 			Input.MouseCallbacks ();
-			foreach (MonoBehaviour mb in Behaviours ())
+			// Start always comes before a component's first Update.
+			foreach (MonoBehaviour mb in Behaviours ().Where (b => b.started))
 				Call (mb, "Update");
 			float dt = Time.deltaTime;
 			foreach (Coroutine c in coroutines.ToList ())
 				if (!c.done && coroutines.Contains (c) && !(c.waitingOn is WaitForEndOfFrame) && Ready (c, dt))
 					Advance (c);
-			foreach (MonoBehaviour mb in Behaviours ())
+			foreach (MonoBehaviour mb in Behaviours ().Where (b => b.started))
 				Call (mb, "LateUpdate");
 			foreach (MonoBehaviour mb in Behaviours ())
 				Call (mb, "OnGUI");
