@@ -85,7 +85,7 @@ public class CommandRunner
 	GameObject Find (string name)
 	{
 		name = name.Trim ().Trim ('"');
-		List<GameObject> all = Runtime.Objects ().Where (g => g.activeInHierarchy && (g.name == name || Path (g).EndsWith ("/" + name))).ToList ();
+		List<GameObject> all = Runtime.Objects ().Where (g => g.activeInHierarchy && (g.name == name || Path (g) == name || Path (g).EndsWith ("/" + name))).ToList ();
 		return all.FirstOrDefault (Shown) ?? all.FirstOrDefault ();
 	}
 
