@@ -82,11 +82,22 @@ public class CommandRunner
 	}
 
 	// A name (or Parent/Child path, or "quoted name") of an active object; the first one that is shown wins.
+	// Among objects of one name, those shown and still answering a touch come first; NAME#N picks the Nth of them.
 	GameObject Find (string name)
 	{
 		name = name.Trim ().Trim ('"');
-		List<GameObject> all = Runtime.Objects ().Where (g => g.activeInHierarchy && (g.name == name || Path (g) == name || Path (g).EndsWith ("/" + name))).ToList ();
-		return all.FirstOrDefault (Shown) ?? all.FirstOrDefault ();
+		int n = 1, hash = name.LastIndexOf ('#');
+		if (hash > 0 && int.TryParse (name.Substring (hash + 1), out n))
+			name = name.Substring (0, hash);
+		List<GameObject> all = Runtime.Objects ().Where (g => g.activeInHierarchy && (g.name == name || Path (g) == name || Path (g).EndsWith ("/" + name)))
+			.OrderBy (g => (Shown (g) ? 0 : 2) + (Answers (Touched (g)) ? 0 : 1)).ToList ();
+		return n >= 1 && n <= all.Count ? all [n - 1] : null;
+	}
+
+	static bool Answers (GameObject go)
+	{
+		return go.GetComponent<UnityEngine.UI.Button> () != null || go.GetComponents<MonoBehaviour> ().Any (b => b.enabled
+			&& new [] { "OnMouseDown", "OnMouseDrag", "OnMouseUp" }.Any (m => Runtime.FindMethod (b.GetType (), m) != null));
 	}
 
 	GameObject Resolve (string name)
