@@ -199,7 +199,7 @@ public class CalculatorButtonScript : MonoBehaviour
 				calculatorScript.HideEnterTotal();
 				calculatorScript.HideEnterCorrectPrice();
 				GameManager.Instance.balance = receivedCash - GameManager.Instance.totalBill;
-				GameManager.Instance.balance = Mathf.Ceil (GameManager.Instance.balance * 10.0f) / 10.0f;
+				GameManager.Instance.balance = Mathf.Round (GameManager.Instance.balance * 10.0f) / 10.0f;
 				display.GetComponent <TextMesh> ().text = GameManager.Instance.balance.ToString ();
 				GameObject.Find ("drawer").GetComponent <tk2dButton> ().enabled = true;
 				
