@@ -120,6 +120,8 @@ public class CashRegisterScript : MonoBehaviour {
 			GameObject.Find("LevelManager").SendMessage("balanceReturned");return;}
 			
 		GameObject.Find("Col_Return").GetComponent<Renderer>().enabled=true;
+		// Half a cent more, so that float noise (6.1 is held as 6.0999999) takes no coin down a size.
+		GameManager.Instance.balance+=0.005f;
 		// Notes of 5 start at the Col_10 slot. Each loop disables its slot's collider only after
 		// making at least one item, so a slot with no items keeps its collider.
 		while(GameManager.Instance.balance>=5){
