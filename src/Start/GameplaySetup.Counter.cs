@@ -43,13 +43,14 @@ public static partial class GameplaySetup
 		register.ReturnNote = new List<GameObject> ();
 		payment.GetComponent<tk2dButton> ().targetObject = cash;
 
-		// The tray: notes above, coins below. The change for a bill is made at the slots (a 5 at
+		// The tray: notes above, coins below, each slot narrower than the gap a note (1 by 1) needs
+		// to miss it from the next slot. The change for a bill is made at the slots (a 5 at
 		// Col_10) and goes to Col_Return, above the open tray.
 		GameObject tray = SceneKit.Sprite ("CashTray", "cash_tray", TrayX, -5.31f, 14);
 		string[] notes = { "Col_100", "Col_50", "Col_20", "Col_10", "Col_1" };
 		string[] coins = { "Col_50cents", "Col_20cents", "Col_10cents", "Col_5cents", "Col_1cents" };
 		for (int i = 0; i < 5; i++) {
-			SceneKit.Box (SceneKit.Sprite (notes [i], "slot_note", -1.6f + 0.8f * i, 0.35f, 15, tray), 0.7f, 0.7f);
+			SceneKit.Box (SceneKit.Sprite (notes [i], "slot_note", -1.6f + 0.8f * i, 0.35f, 15, tray), 0.5f, 0.5f);
 			SceneKit.Box (SceneKit.Sprite (coins [i], "slot_coin", -1.6f + 0.8f * i, -0.45f, 15, tray), 0.5f, 0.5f);
 		}
 		SceneKit.Box (SceneKit.Sprite ("Col_Return", "return_lane", 1.6f, -0.2f, 13), 1f, 0.6f);
