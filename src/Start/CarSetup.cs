@@ -22,6 +22,6 @@ public static class CarSetup
 		SceneKit.Sound ("brakeSound");
 		SceneKit.Sound ("dialogAppearSound");
 
-		StoreKit.Dialog ();
+		SceneKit.Dialog ();
 	}
 }

@@ -6,30 +6,6 @@ using UnityEngine;
 // the screenshot object.
 public static partial class GameplaySetup
 {
-	// "GameDialog" with DialogScript and its parts, parked off screen until the level manager shows
-	// it. Each button sends the DialogScript method its name implies. The level complete dialog
-	// writes the coins earned, the bonus and the total into the three children of "texts".
-	static void GameDialog ()
-	{
-		GameObject dialog = SceneKit.Sprite ("GameDialog", "dialog_shade", -12f, 0f, (int)GameManager.SortingOrder.Dialogs);
-		DialogScript d = dialog.AddComponent<DialogScript> ();
-		d.bg = SceneKit.Sprite ("bg", "DialogBox_Large", 0f, 0f, 21, dialog);
-		d.icon = SceneKit.Sprite ("icon", "autoserve2", 1.3f, -0.5f, 22, dialog);
-		d.title = SceneKit.Sprite ("title", "RateUs_title", 0f, 1.8f, 22, dialog);
-		d.text = SceneKit.Sprite ("text", "levelComplete_title", 0f, 1.8f, 22, dialog);
-		d.button1 = SceneKit.Button ("button1", "gp_home_btn", -1.46f, -1.36f, dialog, "button1Pressed", dialog);
-		d.button2 = SceneKit.Button ("button2", "gp_continue_btn ", 0f, -1.36f, dialog, "button2Pressed", dialog);
-		d.button2.AddComponent<punchScaleEffect> ();
-		d.button3 = SceneKit.Button ("button3", "gp_restartr_btn", 1.46f, -1.36f, dialog, "button3Pressed", dialog);
-		d.button4 = SceneKit.Button ("button4", "gp_forwaord _btn", 2.92f, -1.36f, dialog, "button4Pressed", dialog);
-		d.closeBtn = SceneKit.Button ("closeBtn", "close_btn", 2f, 1.06f, dialog, "closeBtnPressed", dialog);
-		d.writtenText = SceneKit.Text ("writtenText", "", 0f, 0.3f, dialog);
-		d.texts = SceneKit.Obj ("texts", 0f, 0f, dialog);
-		SceneKit.Text ("coinsEarned", "0", 0.8f, 0.6f, d.texts);
-		SceneKit.Text ("coinsBonus", "0", 0.8f, 0f, d.texts);
-		SceneKit.Text ("coinsTotal", "0", 0.8f, -0.6f, d.texts);
-	}
-
 	// The rating, exit and rewarded-video prompts, parked where their own buttons park them. Rating
 	// slides in on every fifth start of the scene, the exit prompt on the Back key; nothing in the
 	// scene brings the rewarded-video prompt in. A finished video resumes the level manager.

@@ -37,7 +37,7 @@ public static partial class GameplaySetup
 		Hands ();
 		Effects ();
 		Sounds ();
-		GameDialog ();
+		SceneKit.Dialog ();
 		Prompts (levelManager);
 		FinalScene ();
 

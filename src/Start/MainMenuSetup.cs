@@ -39,31 +39,13 @@ public static class MainMenuSetup
 		SceneKit.Button ("rateUsBtn", "rateus_btn", -1.9f, 3.6f, menu, "rateUsBtn");
 		SceneKit.Button ("exitBtn", "exit_btn", 1.9f, 3.6f, menu, "exitBtnPressed");
 
-		GameDialog ();
+		SceneKit.Dialog ();
 		BonusPopup ();
 
 		GameObject birds = SceneKit.Obj ("Birds", 0f, 0f);
 		BirdFlyingScript flying = birds.AddComponent<BirdFlyingScript> ();
 		flying.leftPoint = SceneKit.Obj ("leftPoint", -3.2f, 3f, birds);
 		flying.rightPoint = SceneKit.Obj ("rightPoint", 3.2f, 3.3f, birds);
-	}
-
-	// The dialog box the menu shows, parked off screen; its buttons report to DialogScript.
-	static void GameDialog ()
-	{
-		GameObject dialog = SceneKit.Sprite ("GameDialog", "dialog_shade", -11f, 0f, (int)GameManager.SortingOrder.Dialogs);
-		DialogScript d = dialog.AddComponent<DialogScript> ();
-		d.bg = SceneKit.Sprite ("bg", "DialogBox_Large", 0f, 0f, 21, dialog);
-		d.icon = SceneKit.Sprite ("icon", "supaCoinsIcon", 1.3f, -0.5f, 22, dialog);
-		d.title = SceneKit.Sprite ("title", "RateUs_title", 0f, 1.8f, 22, dialog);
-		d.text = SceneKit.Sprite ("text", "levelComplete_title", 0f, 1.8f, 22, dialog);
-		d.button1 = SceneKit.Button ("button1", "gp_yes_btn", -1.46f, -1.36f, dialog, "button1Pressed", dialog);
-		d.button2 = SceneKit.Button ("button2", "gp_latter_btn", 0f, -1.36f, dialog, "button2Pressed", dialog);
-		d.button3 = SceneKit.Button ("button3", "gp_no_btn", 1.46f, -1.36f, dialog, "button3Pressed", dialog);
-		d.button4 = SceneKit.Button ("button4", "gp_store_btn", 2.92f, -1.36f, dialog, "button4Pressed", dialog);
-		d.closeBtn = SceneKit.Button ("closeBtn", "close_btn", 2f, 1.06f, dialog, "closeBtnPressed", dialog);
-		d.writtenText = SceneKit.Text ("writtenText", "", 0f, 0.3f, dialog);
-		d.texts = SceneKit.Obj ("texts", 0f, 0f, dialog);
 	}
 
 	// The daily bonus popup, parked off screen as BonusSceneScript leaves it. Its children keep the

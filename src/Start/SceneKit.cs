@@ -79,4 +79,29 @@ public static class SceneKit
 		go.AddComponent<UnityEngine.Camera> ();
 		return go;
 	}
+
+	// "GameDialog" with DialogScript and its parts, parked off screen where DialogScript parks it.
+	// Each button sends the DialogScript method its name implies; the level complete dialog writes
+	// the coins earned, the bonus and the total into the three children of "texts".
+	public static GameObject Dialog ()
+	{
+		GameObject dialog = Sprite ("GameDialog", "dialog_shade", -11f, 0f, (int)GameManager.SortingOrder.Dialogs);
+		DialogScript d = dialog.AddComponent<DialogScript> ();
+		d.bg = Sprite ("bg", "DialogBox_Large", 0f, 0f, 21, dialog);
+		d.icon = Sprite ("icon", "supaCoinsIcon", 1.3f, -0.5f, 22, dialog);
+		d.title = Sprite ("title", "RateUs_title", 0f, 1.8f, 22, dialog);
+		d.text = Sprite ("text", "levelComplete_title", 0f, 1.8f, 22, dialog);
+		d.button1 = Button ("button1", "gp_yes_btn", -1.46f, -1.36f, dialog, "button1Pressed", dialog);
+		d.button2 = Button ("button2", "gp_continue_btn", 0f, -1.36f, dialog, "button2Pressed", dialog);
+		d.button2.AddComponent<punchScaleEffect> ();
+		d.button3 = Button ("button3", "gp_no_btn", 1.46f, -1.36f, dialog, "button3Pressed", dialog);
+		d.button4 = Button ("button4", "gp_forwaord _btn", 2.92f, -1.36f, dialog, "button4Pressed", dialog);
+		d.closeBtn = Button ("closeBtn", "close_btn", 2f, 1.06f, dialog, "closeBtnPressed", dialog);
+		d.writtenText = Text ("writtenText", "", 0f, 0.3f, dialog);
+		d.texts = Obj ("texts", 0f, 0f, dialog);
+		Text ("coinsEarned", "0", 0.8f, 0.6f, d.texts);
+		Text ("coinsBonus", "0", 0.8f, 0f, d.texts);
+		Text ("coinsTotal", "0", 0.8f, -0.6f, d.texts);
+		return dialog;
+	}
 }

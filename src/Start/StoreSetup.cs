@@ -43,6 +43,6 @@ public static class StoreSetup
 		SceneKit.Sound ("gameplay_item_popin-out2");
 		SceneKit.Sound ("gameplay_purchase_bonus (1)");
 
-		StoreKit.Dialog ();
+		SceneKit.Dialog ();
 	}
 }
