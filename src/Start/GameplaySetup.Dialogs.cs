@@ -1,9 +1,8 @@
 using CaptureAndSaveLib;
 using UnityEngine;
 
-// The dialogs of the gameplay scene (see GameplaySetup): the game dialog (pause, level complete,
-// game over, power-ups), the rating, exit and rewarded-video prompts with their DialogButtons, and
-// the screenshot object.
+// The prompts of the gameplay scene (see GameplaySetup; its game dialog is SceneKit.Dialog): the
+// rating, exit and rewarded-video prompts with their DialogButtons, and the screenshot object.
 public static partial class GameplaySetup
 {
 	// The rating, exit and rewarded-video prompts, parked where their own buttons park them. Rating
