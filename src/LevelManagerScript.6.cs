@@ -196,6 +196,7 @@ public partial class LevelManagerScript : MonoBehaviour
     }
     private void rewardedVideoCompleteEvent()
     {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= rewardedVideoCompleteEvent;
         resumeAfterRewardedAd();
     }
     ///////////////////////////////////////Event Listeners//////////////////////////////////////////

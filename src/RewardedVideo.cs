@@ -1,6 +1,6 @@
 /*
  * Prompt that plays rewarded video 5 through ConsoliAds when one is ready and otherwise rewrites
- * its label; each completed video sends onVideoCompeletedMessage to TargetObject.
+ * its label; the video it started, once completed, sends onVideoCompeletedMessage to TargetObject.
  */
 using System;
 using UnityEngine;
@@ -15,9 +15,6 @@ public class RewardedVideo : MonoBehaviour
     // Use this for initialization
     void Start()
         {
-        // The handler stays on the static event, so this instance reacts to every completed
-        // rewarded video, including ones other objects started.
-        ConsoliAds.onRewardedVideoAdCompletedEvent += onRewardedVideoCompleted;
             gameObject.transform.FindChild("bg").transform.FindChild("text").transform.GetComponent<Renderer>().sortingOrder = 53;
         }
 
@@ -27,6 +24,7 @@ public class RewardedVideo : MonoBehaviour
         }
     void onRewardedVideoCompleted()
         {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoCompleted;
         TargetObject.SendMessage(onVideoCompeletedMessage);
         }
 
@@ -34,6 +32,7 @@ public class RewardedVideo : MonoBehaviour
         {
         if (ConsoliAds.Instance.IsRewardedVideoAvailable(5))
             {
+            ConsoliAds.onRewardedVideoAdCompletedEvent += onRewardedVideoCompleted;
             ConsoliAds.Instance.ShowRewardedVideo(5);
             }
         else
