@@ -16,7 +16,6 @@ public class GameManager {
 
 	public enum LastPowerUpDialogFor
 	{
-		None,
 		Scanner,
 		CCMachine
 	}
