@@ -3,7 +3,8 @@
  * counts the patience left down from GameManager.PATIENCE_TIME on scaled time, so a paused game
  * (timeScale 0) stops it, and shrinks the bar to the share left. As patience falls it tells the
  * customer its mood through patienceLevelChanged: smile at two thirds, sad at one third, angry at
- * one sixth. When nothing is left it calls customer.timerFinished().
+ * one sixth. When nothing is left it calls customer.timerFinished(), once: only resetTimer gives
+ * patience back.
  */
 using UnityEngine;
 
@@ -34,7 +35,8 @@ public class TimerScript : MonoBehaviour {
 	}
 
 	void Update () {
-		if (!isRunning)
+		// A spent timer started again (the game resumed after a rewarded video) stays spent.
+		if (!isRunning || timeLeft <= 0)
 			return;
 		timeLeft -= Time.deltaTime;
 		if (timeLeft < 0)
