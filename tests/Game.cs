@@ -28,6 +28,7 @@ public class Game : IDisposable
 	static void NewApp ()
 	{
 		typeof (GameManager).GetField ("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue (null, null);
+		typeof (ConsoliAds).GetField ("onRewardedVideoAdCompletedEvent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue (null, null);
 	}
 
 	// Saved values set before the game starts, as a saved game would have them.

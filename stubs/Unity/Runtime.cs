@@ -17,6 +17,10 @@ namespace UnityEngine
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException (string message) : base (message) { }
+	}
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
@@ -192,6 +196,8 @@ namespace Standin
 
 		internal static void Send (GameObject go, string name, object arg, bool hasArg)
 		{
+			if (go.destroyed)
+				throw new MissingReferenceException ("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
 			bool received = false;
 			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour> ().ToList ()) {
 				MethodInfo m = FindMethod (mb.GetType (), name);
