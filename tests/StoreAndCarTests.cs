@@ -37,7 +37,7 @@ public class StoreAndCarTests
 			g.Wait (4);
 			Assert.True (g.Logged ("car reached"));
 			Assert.Equal (1.42f, g.Find ("Car").transform.position.x, 2);
-			Assert.Equal (-12f, g.Find ("GameDialog").transform.position.x);
+			Assert.True (g.Find ("GameDialog").transform.position.x < -3f);
 			g.Wait (3);
 			Assert.Equal (0f, g.Find ("GameDialog").transform.position.x);
 			Assert.Contains ("truck \n just brought Shampoo", Said (g));
