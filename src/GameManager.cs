@@ -16,6 +16,7 @@ public class GameManager {
 
 	public enum LastPowerUpDialogFor
 	{
+		None,
 		Scanner,
 		CCMachine
 	}

@@ -193,7 +193,7 @@ public partial class LevelManagerScript : MonoBehaviour
                     GameObject.Find("GameDialog").GetComponent<DialogScript>().showDialog(DialogScript.DialogType.UnlockScannerDialog);
                 }
             }
-            else if (GameManager.Instance.lastPowerupDialog == GameManager.LastPowerUpDialogFor.Scanner)
+            else if (GameManager.Instance.lastPowerupDialog == GameManager.LastPowerUpDialogFor.None)
             {
                 GameManager.Instance.lastPowerupDialog = GameManager.LastPowerUpDialogFor.CCMachine;
                 if (PlayerPrefsX.GetBool("CCMACHINE_LOCKED") && PlayerPrefs.GetInt("COINS_EARNED") >= 5000)
