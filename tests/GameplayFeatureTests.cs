@@ -205,17 +205,17 @@ public class GameplayFeatureTests
 	}
 
 	[Fact]
-	public void PowerUpDialogsTakeTurnsFromTheCardMachineAndLeadToTheStore ()
+	public void PowerUpDialogsComeCardMachineFirstThenScannerAndLeadToTheStore ()
 	{
 		using (Game g = Play (SavedDay (2, 6000).Start ())) {
-			string[] icons = new string[3];
-			for (int i = 0; i < 3; i++) {
+			string[] icons = new string[2];
+			for (int i = 0; i < 2; i++) {
 				Assert.Equal (0f, g.Find ("GameDialog").transform.position.x);
 				icons [i] = Sprite (Dialog (g, "icon"));
-				if (i < 2)
+				if (i < 1)
 					g.Do ("click closeBtn", "click PauseBtn").Wait (1).Do ("click button3").Wait (5.5f);
 			}
-			Assert.Equal (new[] { "pos", "barcode scanner", "pos" }, icons);
+			Assert.Equal (new[] { "pos", "barcode scanner" }, icons);
 			g.Do ("click button2").Wait (2);
 			Assert.Equal ("NewStoreScene", g.Scene);
 			Assert.NotNull (g.Find ("PowerUpsTab"));
