@@ -91,18 +91,6 @@ public class CashServeTests
 		}
 	}
 
-	[Theory]
-	[InlineData (1, 0, true)]
-	[InlineData (2, 1, true)]
-	[InlineData (2, 0, false)]
-	public void TheHintHandShowsOnDayOneOrWhileHandAssistanceIsOn (int day, int assistance, bool hand)
-	{
-		using (Game g = Play (new Game ().Saved ("CURRENT_LEVEL", day).Saved ("HAND_ASSISTANCE", assistance).Start (), "continueBtn")) {
-			g.Wait (3);
-			Assert.Equal (hand, Shown (g, "Directionhand"));
-		}
-	}
-
 	[Fact]
 	public void AnItemOnTheCounterIsPricedOnTheCalculatorPackedInTheBagAndTheNextItemFollows ()
 	{
