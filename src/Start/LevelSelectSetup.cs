@@ -16,13 +16,13 @@ public static class LevelSelectSetup
 		GameObject levels = SceneKit.Obj ("Levels", 0f, 0f);
 		for (int i = 0; i < 40; i++) {
 			int level = i + 1;
-			select.LevelButtons.Add (MenuKit.UIButton ("Level" + level, -1.6f + 0.8f * (i % 5), 2.8f - 0.75f * (i / 5), () => select.PlayLevel (level), levels));
+			select.LevelButtons.Add (SceneKit.UIButton ("Level" + level, -1.6f + 0.8f * (i % 5), 2.8f - 0.75f * (i / 5), () => select.PlayLevel (level), levels));
 		}
 
-		MenuKit.UIButton ("BackBtn", -1.9f, 3.6f, select.BackBtn);
-		MenuKit.UIButton ("StoreBtn", 1.9f, 3.6f, select.LoadStoreScene);
-		MenuKit.UIButton ("MenuBtn", -1f, -3.5f, select.LoadMenu);
-		MenuKit.UIButton ("QuitBtn", 1f, -3.5f, select.GameQuit);
+		SceneKit.UIButton ("BackBtn", -1.9f, 3.6f, select.BackBtn);
+		SceneKit.UIButton ("StoreBtn", 1.9f, 3.6f, select.LoadStoreScene);
+		SceneKit.UIButton ("MenuBtn", -1f, -3.5f, select.LoadMenu);
+		SceneKit.UIButton ("QuitBtn", 1f, -3.5f, select.GameQuit);
 
 		select.Load_Screen = SceneKit.Obj ("LoadingScreen", 0f, 0f);
 		select.FillBar = SceneKit.Obj ("FillBar", 0f, -1f, select.Load_Screen).AddComponent<Image> ();

@@ -56,7 +56,7 @@ public static class MainMenuSetup
 	{
 		GameObject popup = SceneKit.Obj ("MainObjBonusScene", 100f, 0f);
 		GameObject bonus = SceneKit.Sound ("BonusScene");
-		MenuKit.SetField (bonus.AddComponent<BonusSceneScript> (), "MainObjBonusScene", popup);
+		SceneKit.SetField (bonus.AddComponent<BonusSceneScript> (), "MainObjBonusScene", popup);
 
 		SceneKit.Sprite ("bonusBg", "DailyBonus_bg", 0f, 0f, (int)GameManager.SortingOrder.Dialogs, popup);
 		SceneKit.Sprite ("bonusTitle", "DailyBonus_title", 0f, 2.2f, 20, popup);

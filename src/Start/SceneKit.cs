@@ -1,4 +1,7 @@
+using System;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 // The project's start code: what a Unity scene file would hand the scripts, made in plain code.
 // Small helpers shared by the scene setups; art is a blank placeholder named after its sprite.
@@ -103,5 +106,19 @@ public static class SceneKit
 		Text ("coinsBonus", "0", 0.8f, 0f, d.texts);
 		Text ("coinsTotal", "0", 0.8f, -0.6f, d.texts);
 		return dialog;
+	}
+
+	// Sets an inspector field that the script keeps private ([SerializeField]), as a scene file does.
+	public static void SetField (object script, string field, object value)
+	{
+		script.GetType ().GetField (field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue (script, value);
+	}
+
+	// A UI button whose On Click list holds the given call.
+	public static Button UIButton (string name, float x, float y, Action onClick, GameObject parent = null)
+	{
+		Button b = Obj (name, x, y, parent).AddComponent<Button> ();
+		b.onClick.AddListener (onClick);
+		return b;
 	}
 }

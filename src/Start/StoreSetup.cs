@@ -27,8 +27,8 @@ public static class StoreSetup
 		SceneKit.Button ("powerUpsTabBtn", "powerups_tab", 0f, 2.6f, store, "powerupTabSelected");
 		SceneKit.Button ("specialsTabBtn", "specials_tab", 1.5f, 2.6f, store, "specialsTabSelected");
 
-		MenuKit.SetField (script, "backBtn", SceneKit.Button ("backBtn", "back_btn", -2f, 3.5f, store, "backButton"));
-		MenuKit.SetField (script, "homeBtn", SceneKit.Button ("homeBtn", "home_btn", -1.3f, 3.5f, store, "homeBtnPressed"));
+		SceneKit.SetField (script, "backBtn", SceneKit.Button ("backBtn", "back_btn", -2f, 3.5f, store, "backButton"));
+		SceneKit.SetField (script, "homeBtn", SceneKit.Button ("homeBtn", "home_btn", -1.3f, 3.5f, store, "homeBtnPressed"));
 
 		SceneKit.Text ("CoinsCount", "0", -0.4f, 3.5f);
 		SceneKit.Text ("RelaxCount", "0", 0.6f, 3.5f);
