@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public int sortingOrder;
-		public string sortingLayerName = "Default";
 	}
 	public class MeshRenderer : Renderer { }
 	public class SpriteRenderer : Renderer
@@ -18,7 +17,6 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
-	public class Font : Object { }
 	public class Sprite : Object { }
 
 	[RequireComponent (typeof (MeshRenderer))]
@@ -27,7 +25,6 @@ namespace UnityEngine
 		public string text = "";
 		public int fontSize;
 		public Color color = Color.white;
-		public Font font;
 	}
 
 	public class Collider : Component
@@ -50,14 +47,9 @@ namespace UnityEngine
 		}
 	}
 
-	public class AudioClip : Object { }
-
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public bool loop;
-		public float volume = 1f;
-		public bool mute;
 		public bool isPlaying { get; private set; }
 		public void Play () { isPlaying = true; }
 		public void PlayDelayed (float delay) { Runtime.After (delay, () => { if (this) isPlaying = true; }); }
@@ -95,7 +87,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 4f;
-		public bool orthographic = true;
 
 		static Camera fallback;
 		public static Camera main {

@@ -84,7 +84,6 @@ namespace UnityEngine
 		public bool activeInHierarchy {
 			get { return activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public int layer;
 
 		public void SetActive (bool value)
 		{
@@ -98,7 +97,6 @@ namespace UnityEngine
 				Runtime.Deactivated (before);
 		}
 
-		public bool CompareTag (string t) { return tag == t; }
 
 		public T AddComponent<T> () where T : Component { return (T)AddComponent (typeof (T)); }
 		public Component AddComponent (Type t)
@@ -149,10 +147,6 @@ namespace UnityEngine
 		{
 			return Runtime.Live ().FirstOrDefault (g => g.tag == tag && g.activeInHierarchy);
 		}
-		public static GameObject[] FindGameObjectsWithTag (string tag)
-		{
-			return Runtime.Live ().Where (g => g.tag == tag && g.activeInHierarchy).ToArray ();
-		}
 	}
 
 	public class Component : Object
@@ -162,7 +156,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObjectRef.transform; } }
 		public override string name { get { return gameObjectRef.name; } set { gameObjectRef.name = value; } }
 		public string tag { get { return gameObjectRef.tag; } set { gameObjectRef.tag = value; } }
-		public bool CompareTag (string t) { return gameObjectRef.tag == t; }
 		public T GetComponent<T> () { return gameObjectRef.GetComponent<T> (); }
 		public Component GetComponent (Type t) { return gameObjectRef.GetComponent (t); }
 		public T[] GetComponents<T> () { return gameObjectRef.GetComponents<T> (); }
@@ -186,7 +179,6 @@ namespace UnityEngine
 					Runtime.Call ((MonoBehaviour)this, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledFlag && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -267,7 +259,6 @@ namespace UnityEngine
 			return new Vector3 (Div (v.x, s.x), Div (v.y, s.y), Div (v.z, s.z));
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler (value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
@@ -282,7 +273,6 @@ namespace UnityEngine
 			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
-		public void Translate (Vector3 v) { position = position + rotation * v; }
 
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children [index]; }

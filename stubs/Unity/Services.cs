@@ -17,9 +17,9 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 	}
 
-	public enum KeyCode { None, Escape, Return, Space, Backspace, Mouse0 }
+	public enum KeyCode { None, Escape }
 
-	public enum RuntimePlatform { WindowsEditor, OSXEditor, LinuxPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { Android }
 
 	public static class Screen
 	{
@@ -42,11 +42,9 @@ namespace UnityEngine
 		static KeyCode queuedKey;
 
 		public static bool GetMouseButtonDown (int button) { return button == 0 && down; }
-		public static bool GetMouseButton (int button) { return button == 0 && held; }
 		public static bool GetMouseButtonUp (int button) { return button == 0 && up; }
 		public static bool GetKeyDown (KeyCode k) { return keysDown.Contains (k); }
 		public static bool GetKey (KeyCode k) { return keysDown.Contains (k); }
-		public static bool GetKeyUp (KeyCode k) { return false; }
 
 		internal static void Reset () { pending.Clear (); keysDown.Clear (); down = held = up = false; pressed = null; }
 
@@ -110,7 +108,6 @@ namespace UnityEngine
 	{
 		public static void Log (object message) { Runtime.Log (Convert.ToString (message, CultureInfo.InvariantCulture)); }
 		public static void Log (object message, Object context) { Log (message); }
-		public static void LogWarning (object message) { Runtime.Log ("Warning: " + message); }
 		public static void LogError (object message) { Runtime.Log ("Error: " + message); }
 		public static void LogError (object message, Object context) { LogError (message); }
 	}
@@ -127,7 +124,6 @@ namespace UnityEngine
 			}
 		}
 		public static int loadedLevel { get { return Runtime.activeScene; } }
-		public static string loadedLevelName { get { return Runtime.BuildList [Runtime.activeScene].Key; } }
 		public static void LoadLevel (int index) { Runtime.LoadScene (index); }
 		public static void LoadLevel (string name) { Runtime.LoadScene (Runtime.SceneIndex (name)); }
 		public static AsyncOperation LoadLevelAsync (int index) { return Runtime.LoadSceneAsync (index); }
@@ -176,21 +172,12 @@ namespace UnityEngine
 				System.IO.File.WriteAllLines (File, values.Select (kv => kv.Key + "\t" + kv.Value.Replace ("\n", "\\n")));
 		}
 		public static bool HasKey (string key) { return Values.ContainsKey (key); }
-		public static void DeleteKey (string key) { Values.Remove (key); Save (); }
-		public static void DeleteAll () { Values.Clear (); Save (); }
 		public static void SetInt (string key, int value) { Set (key, value.ToString (CultureInfo.InvariantCulture)); }
 		public static int GetInt (string key) { return GetInt (key, 0); }
 		public static int GetInt (string key, int defaultValue)
 		{
 			int v;
 			return int.TryParse (Get (key), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : defaultValue;
-		}
-		public static void SetFloat (string key, float value) { Set (key, value.ToString ("R", CultureInfo.InvariantCulture)); }
-		public static float GetFloat (string key) { return GetFloat (key, 0f); }
-		public static float GetFloat (string key, float defaultValue)
-		{
-			float v;
-			return float.TryParse (Get (key), NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : defaultValue;
 		}
 		public static void SetString (string key, string value) { Set (key, value ?? ""); }
 		public static string GetString (string key) { return GetString (key, ""); }

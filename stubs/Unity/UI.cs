@@ -9,7 +9,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<Action> listeners = new List<Action> ();
 		public void AddListener (Action a) { listeners.Add (a); }
-		public void RemoveAllListeners () { listeners.Clear (); }
 		public void Invoke () { foreach (Action a in listeners.ToArray ()) a (); }
 	}
 }
