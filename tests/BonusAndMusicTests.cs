@@ -51,7 +51,7 @@ public class BonusAndMusicTests
 			GameObject music = g.Find ("BgSound");
 			g.Do ("click playBtn").Wait (1).Do ("click MenuBtn").Wait (1);
 			Assert.Equal ("MainMenu", g.Scene);
-			Assert.Same (music, Runtime.Objects ().Single (o => o.name == "BgSound"));
+			Assert.Same (music, Runtime.Live ().Single (o => o.name == "BgSound"));
 			Assert.True (music.GetComponent<AudioSource> ().isPlaying);
 		}
 	}
@@ -67,7 +67,7 @@ public class BonusAndMusicTests
 			Assert.NotEqual (at, bird.transform.position);
 			g.Wait (11);
 			Assert.True (bird == null);
-			Assert.Single (Runtime.Objects (), o => o.name == "bird(Clone)");
+			Assert.Single (Runtime.Live (), o => o.name == "bird(Clone)");
 		}
 	}
 }

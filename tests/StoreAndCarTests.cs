@@ -20,7 +20,7 @@ public class StoreAndCarTests
 	// The store rows that wobble to catch the eye, by their name's picture.
 	static string[] Highlighted ()
 	{
-		return Runtime.Objects ().Where (o => o.name == "itemBGImg" && o.GetComponent<ButtonEffect> () != null)
+		return Runtime.Live ().Where (o => o.name == "itemBGImg" && o.GetComponent<ButtonEffect> () != null)
 			.Select (o => o.transform.GetChild (1).GetComponent<tk2dSprite> ().CurrentSprite).ToArray ();
 	}
 

@@ -89,7 +89,7 @@ public class CommandRunner
 		int n = 1, hash = name.LastIndexOf ('#');
 		if (hash > 0 && int.TryParse (name.Substring (hash + 1), out n))
 			name = name.Substring (0, hash);
-		List<GameObject> all = Runtime.Objects ().Where (g => g.activeInHierarchy && (g.name == name || Path (g) == name || Path (g).EndsWith ("/" + name)))
+		List<GameObject> all = Runtime.Live ().Where (g => g.activeInHierarchy && (g.name == name || Path (g) == name || Path (g).EndsWith ("/" + name)))
 			.OrderBy (g => (Shown (g) ? 0 : 2) + (Answers (Touched (g)) ? 0 : 1)).ToList ();
 		return n >= 1 && n <= all.Count ? all [n - 1] : null;
 	}
@@ -155,7 +155,7 @@ public class CommandRunner
 	void Show ()
 	{
 		output ("scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene ().buildIndex + " " + UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name);
-		foreach (GameObject root in Runtime.Objects ().Where (g => g.transform.parent == null))
+		foreach (GameObject root in Runtime.Live ().Where (g => g.transform.parent == null))
 			Show (root, 0);
 	}
 

@@ -175,7 +175,7 @@ namespace UnityEngine
 				if (value == enabledFlag)
 					return;
 				enabledFlag = value;
-				if (this is MonoBehaviour && gameObject.activeInHierarchy && Runtime.Awoken ((MonoBehaviour)this))
+				if (this is MonoBehaviour && gameObject.activeInHierarchy && ((MonoBehaviour)this).awoken)
 					Runtime.Call ((MonoBehaviour)this, value ? "OnEnable" : "OnDisable");
 			}
 		}

@@ -64,8 +64,8 @@ namespace Standin
 
 		// ---- objects ----
 		internal static void Register (GameObject go) { objects.Add (go); }
-		public static IEnumerable<GameObject> Live () { return objects.Where (o => !o.destroyed).ToList (); }
-		public static List<GameObject> Objects () { return Live ().ToList (); }
+		// The live objects of the active scene and those kept across loads, as a list of their own.
+		public static List<GameObject> Live () { return objects.Where (o => !o.destroyed).ToList (); }
 
 		internal static void Added (Component c)
 		{
@@ -77,8 +77,6 @@ namespace Standin
 			else if (c.gameObject.activeInHierarchy)
 				Wake (mb);
 		}
-
-		public static bool Awoken (MonoBehaviour mb) { return mb.awoken; }
 
 		static void Wake (MonoBehaviour mb)
 		{
