@@ -239,10 +239,12 @@ public class GameplayFeatureTests
 			Assert.Equal (1f, Time.timeScale);
 			Assert.True (Customer (g).getPatienceTime () < left);
 
-			// The app going to the background saves the time.
+			// The app going to the background saves the time, and there the customer's patience stands still.
 			Assert.Equal ("", PlayerPrefs.GetString ("PREF_LAST_MINIMIZED"));
-			g.Do ("pause", "resume");
+			left = Customer (g).getPatienceTime ();
+			g.Do ("pause").Wait (40).Do ("resume");
 			Assert.NotEqual ("", PlayerPrefs.GetString ("PREF_LAST_MINIMIZED"));
+			Assert.Equal (left, Customer (g).getPatienceTime ());
 
 			g.Do ("click PauseBtn").Wait (1).Do ("click button3").Wait (5.5f);
 			Assert.Equal ("GamePlayNew", g.Scene);

@@ -263,6 +263,27 @@ public class LibraryComponentTests : IDisposable
 	}
 
 	[Fact]
+	public void CFX_AutoDestructShurikenGivesAnEffectMadeOrActivatedLaterItsDuration ()
+	{
+		Runtime.Advance (9f);
+		CFX_AutoDestructShuriken spawned = Make<CFX_AutoDestructShuriken> ("hit");
+		CFX_AutoDestructShuriken reused = Make<CFX_AutoDestructShuriken> ("reused");
+		reused.OnlyDeactivate = true;
+		spawned.GetComponent<ParticleSystem> ().loop = reused.GetComponent<ParticleSystem> ().loop = false;
+		GameObject kept = reused.gameObject;
+		Runtime.Advance (0.9f);
+		Assert.True (spawned.gameObject && kept.activeSelf);
+		Runtime.Advance (0.8f);
+		Assert.True (spawned == null && !kept.activeSelf);
+		Runtime.Advance (3f);
+		kept.SetActive (true);
+		Runtime.Advance (0.9f);
+		Assert.True (kept.activeSelf);
+		Runtime.Advance (0.8f);
+		Assert.False (kept.activeSelf);
+	}
+
+	[Fact]
 	public void CFX_ShurikenThreadFixStopsEmissionThenRestartsEverySystemNextFrame ()
 	{
 		ParticleSystem parent = Make<ParticleSystem> ("effect");

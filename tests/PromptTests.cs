@@ -126,7 +126,8 @@ public class PromptTests
 		InDataFolder ((data, named) => {
 			using (Game g = Gameplay (new Game ().Saved ("CURRENT_LEVEL", 5).Start ())) {
 				GameObject button = g.Find ("ScreenshotBtn");
-				g.Do ("click ScreenshotBtn");
+				// Taken under the pause dialog: the call-back comes whatever the time scale.
+				g.Do ("click PauseBtn").Wait (1).Do ("click ScreenshotBtn");
 				Assert.False (button.activeSelf);
 				Assert.True (g.Logged ("[Android] com.dravetix.AdsClass1.showToast(Image saved successfully !)"));
 				Assert.True (g.Logged ("[Android] com.dravetix.AdsClass1.showProgressDialog(FinalSceneObject)"));

@@ -1,6 +1,6 @@
 // Stand-in for Unity's Android bridge (not the real one): AndroidJavaClass and AndroidJavaObject log
-// each call. As the phone side does, showProgressDialog(objectName) later sends screenShotCapture to
-// the object of that name.
+// each call. As the phone side does, showProgressDialog(objectName) sends screenShotCapture to the
+// object of that name a second later, on unscaled time (frames), whatever the time scale.
 using System;
 using System.Linq;
 using Standin;
@@ -24,7 +24,7 @@ namespace UnityEngine
 			Runtime.Log ("[Android] " + className + "." + methodName + "(" + Args (args) + ")");
 			if (methodName == "showProgressDialog" && args.Length == 1) {
 				string target = Convert.ToString (args [0]);
-				Runtime.After (1f, () => {
+				Runtime.AfterUnscaled (1f, () => {
 					GameObject go = GameObject.Find (target);
 					if (go != null)
 						go.SendMessage ("screenShotCapture");

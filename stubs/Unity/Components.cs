@@ -58,8 +58,8 @@ namespace UnityEngine
 
 	public class ParticleSystemRenderer : Renderer { }
 
-	// A particle system placeholder: it is alive from Play until Stop, or for its duration when it
-	// does not loop; with its children, while any of them is. As in Unity, it comes with its renderer.
+	// A particle system placeholder: it plays when made and when its object is activated, and is
+	// alive from then (or from Play) until Stop, or for its duration when it does not loop; with its children, while any of them is. As in Unity, it comes with its renderer.
 	[RequireComponent (typeof (ParticleSystemRenderer))]
 	public class ParticleSystem : Component
 	{
@@ -67,7 +67,7 @@ namespace UnityEngine
 		public float duration = 1f;
 		public bool enableEmission = true;
 		bool playing = true;
-		float startedAt;
+		float startedAt = Time.time;
 		public bool isPlaying { get { return IsAlive (); } }
 		public void Play () { playing = true; startedAt = Time.time; }
 		public void Play (bool withChildren) { Play (); }

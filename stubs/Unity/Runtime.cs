@@ -55,9 +55,10 @@ namespace Standin
 		static readonly List<MonoBehaviour> awakeQueue = new List<MonoBehaviour> ();
 		static readonly List<Coroutine> coroutines = new List<Coroutine> ();
 		static readonly List<KeyValuePair<UnityEngine.Object, float>> destroyQueue = new List<KeyValuePair<UnityEngine.Object, float>> ();
-		static readonly List<KeyValuePair<float, Action>> timers = new List<KeyValuePair<float, Action>> ();
+		static readonly List<KeyValuePair<Func<bool>, Action>> timers = new List<KeyValuePair<Func<bool>, Action>> ();
 		static readonly Dictionary<string, Func<UnityEngine.Object>> resources = new Dictionary<string, Func<UnityEngine.Object>> ();
 		static int building;
+		static bool paused;
 		static int pendingScene = -1;
 		static AsyncOperation pendingAsync;
 		internal static int activeScene = -1;
@@ -99,6 +100,10 @@ namespace Standin
 					else if (mb.enabled)
 						Call (mb, "OnEnable");
 				}
+			// A particle system plays on awake: when it is made and whenever its object is activated.
+			foreach (GameObject g in gos)
+				foreach (ParticleSystem p in g.components.OfType<ParticleSystem> ())
+					p.Play ();
 		}
 
 		internal static void Deactivated (List<GameObject> gos)
@@ -310,7 +315,9 @@ namespace Standin
 		}
 
 		// ---- timers (used by the Android bridge stand-in) ----
-		public static void After (float seconds, Action a) { timers.Add (new KeyValuePair<float, Action> (Time.time + seconds, a)); }
+		public static void After (float seconds, Action a) { float due = Time.time + seconds; timers.Add (new KeyValuePair<Func<bool>, Action> (() => Time.time >= due, a)); }
+		// On unscaled time: counts frames, whatever the time scale.
+		public static void AfterUnscaled (float seconds, Action a) { int due = Frame + Mathf.RoundToInt (seconds / FixedStep); timers.Add (new KeyValuePair<Func<bool>, Action> (() => Frame >= due, a)); }
 
 		// ---- scenes ----
 		public static void LoadScene (int index)
@@ -376,6 +383,7 @@ namespace Standin
 			activeScene = -1;
 			Frame = 0;
 			QuitRequested = false;
+			paused = false;
 			Time.time = 0f;
 			Time.timeScale = 1f;
 			Input.Reset ();
@@ -397,6 +405,9 @@ namespace Standin
 
 		public static void Step ()
 		{
+			// An app in the background runs no frames.
+			if (paused)
+				return;
 			Frame++;
 			Time.unscaledDeltaTime = FixedStep;
 			Time.deltaTime = FixedStep * Time.timeScale;
@@ -423,7 +434,7 @@ namespace Standin
 				Call (mb, "OnGUI");
 			foreach (Coroutine c in coroutines.Where (c => c.waitingOn is WaitForEndOfFrame).ToList ())
 				Advance (c);
-			foreach (var t in timers.Where (t => t.Key <= Time.time).ToList ()) {
+			foreach (var t in timers.Where (t => t.Key ()).ToList ()) {
 				timers.Remove (t);
 				try {
 					t.Value ();
@@ -479,6 +490,7 @@ namespace Standin
 
 		public static void Pause (bool paused)
 		{
+			Runtime.paused = paused;
 			foreach (GameObject g in Live ())
 				foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour> ().ToList ())
 					if (mb.awoken)
