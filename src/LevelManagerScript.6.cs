@@ -192,6 +192,7 @@ public partial class LevelManagerScript : MonoBehaviour
     {
         ConsoliAds.onRewardedVideoAdCompletedEvent -= rewardedVideoCompleteEvent;
         ConsoliAds.onRewardedVideoAdCompletedEvent += rewardedVideoCompleteEvent;
+        GameManager.Instance.isrewardedVideoAvailable = ConsoliAds.Instance.IsRewardedVideoAvailable(4);
         ConsoliAds.Instance.ShowRewardedVideo(4);
     }
     private void rewardedVideoCompleteEvent()

@@ -1,8 +1,8 @@
 /*
  * Reads a card customer's card. CashRegisterScript.cardTransaction adds it to the payment button
  * beside Drag. When the dragged card touches the card machine's "CardSlot", the card is put away,
- * the slot shows its animation, the machine's keypad is enabled and the calculator asks for the
- * total; PosEnter then prints the slip (CCButtonScript.enterBtnPressed).
+ * the slot shows its animation and the machine's keypad is enabled; PosEnter then prints the slip
+ * (CCButtonScript.enterBtnPressed).
  */
 using UnityEngine;
 
@@ -23,7 +23,6 @@ public class SwipeCard : MonoBehaviour {
 			cardSlot.GetComponent<Renderer> ().enabled = true;
 			cardSlot.GetComponent<Animator> ().enabled = true;
 			GameObject.Find ("CCMachineObj").GetComponent<CCMachineScript> ().enableCCMachine (true);
-			GameObject.Find ("Calculator").GetComponent<CalculatorScript> ().ShowEnterTotal ();
 			Destroy (this);
 		}
 	}

@@ -63,6 +63,8 @@ public class GameplayFeatureTests
 			Assert.Equal (-3.77f, Y (g, "CCMachineObj"), 2);
 			g.Do ("drag paymentBtn CardSlot").Wait (1);
 			Assert.True (Shown (g, "CardSlot"));
+			// The card path asks for no total on the counter.
+			Assert.True (Y (g, "EnterTotal") < 0f);
 			foreach (char c in (int.Parse (bill) + 1).ToString ())
 				g.Do ("click Pos" + c);
 			g.Do ("click PosEnter").Wait (1.5f);
@@ -297,9 +299,11 @@ public class GameplayFeatureTests
 				g.Wait (125);
 			Assert.Equal (levelComplete ? "levelcomplete_dialog" : "DialogBox_Large", Sprite (Dialog (g, "bg")));
 			int coins = Game.Int ("COINS_EARNED");
+			string said = Dialog (g, "writtenText").GetComponent<TextMesh> ().text;
 
 			g.Do ("click button2").Wait (3);
 			Assert.True (g.Logged ("ShowRewardedVideo"));
+			Assert.Equal (said, Dialog (g, "writtenText").GetComponent<TextMesh> ().text);
 			Assert.Equal (coins + 100, Game.Int ("COINS_EARNED"));
 			Assert.Equal (1f, Time.timeScale);
 			Assert.True (g.Find ("PauseBtn").GetComponent<tk2dButton> ().enabled);
