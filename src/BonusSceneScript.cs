@@ -30,10 +30,11 @@ public class BonusSceneScript : MonoBehaviour {
 
 	/// <summary>
 	/// DateTime.Parse throws a FormatException if the saved text cannot be read as a date or time.
+	/// A game that has saved no time yet reads it as now.
 	/// </summary>
 	bool isBonusSceneFlagValid(){
 		
-		string savedTime = PlayerPrefs.GetString("PREF_LAST_MINIMIZED");
+		string savedTime = PlayerPrefs.GetString("PREF_LAST_MINIMIZED", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 		Debug.LogError("......... LAST DATE "+savedTime);
 		DateTime LastMinimizedDate = DateTime.Parse(savedTime); 
 		Debug.LogError("......... date Format "+DateTime.Now.Subtract(LastMinimizedDate).Days);
@@ -179,9 +180,7 @@ public class BonusSceneScript : MonoBehaviour {
 		Debug.Log ("Particles stopped");
 		starsParticles.GetComponent<ParticleSystem>().Stop ();
 		MainObjBonusScene.transform.position = new Vector2 (100,0);
-		// Stores only a clock time; DateTime.Parse reads such text as that time on the current
-		// day.
-		PlayerPrefs.SetString ("PREF_LAST_MINIMIZED", DateTime.Now.ToString ("HH:mm:ss"));
+		PlayerPrefs.SetString ("PREF_LAST_MINIMIZED", DateTime.Now.ToString ("yyyy-MM-dd HH:mm:ss"));
 		
 		Application.LoadLevel (Application.loadedLevel);
 		
@@ -190,7 +189,7 @@ public class BonusSceneScript : MonoBehaviour {
 
 	/// <summary>
 	/// Pausing only logs. On resume the timestamp is checked again, and the shuffle replays if it
-	/// passes.
+	/// passes and the popup is not already on screen.
 	/// </summary>
 	void OnApplicationPause(bool isGamePause) 
 	{
@@ -203,7 +202,7 @@ public class BonusSceneScript : MonoBehaviour {
 		} else {
 			
 			print ("in bonus scene pause state no");
-			if (isBonusSceneFlagValid ()) {
+			if (isBonusSceneFlagValid () && MainObjBonusScene.transform.position.x != 0) {
 				print ("in bonus scene pause state Valid conditions");
 				StartCoroutine (initializeUI ());
 			}

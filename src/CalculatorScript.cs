@@ -96,7 +96,7 @@ public class CalculatorScript : MonoBehaviour
 		
 		GameObject.Find("EnterPrice").transform.localPosition = new Vector2 (0, 0);
 		GameObject.Find ("EnterCorrectPrice").transform.localPosition = new Vector2 (0, 0);
-		GameObject.Find ("EnterCorrectPrice").transform.localPosition = new Vector2 (0, 0);
+		GameObject.Find ("EnterTotal").transform.localPosition = new Vector2 (0, 0);
 		
 		if (isVisible==true)
 		{

@@ -92,8 +92,10 @@ public class CashRegisterScript : MonoBehaviour {
 		}		
 		else {
 			// A card customer falls back to the cash notes while the card machine is locked in
-			// player prefs; that path skips ShowEnterTotal and the hand hint.
+			// player prefs; that path skips the hand hint.
 			if(PlayerPrefsX.GetBool("CCMACHINE_LOCKED")==true){
+					calScr.ShowEnterTotal();
+					paymentBtn.GetComponent<Renderer>().enabled=false;
 					cashTransaction();
 			}else
 				cardTransaction();
@@ -276,8 +278,8 @@ public class CashRegisterScript : MonoBehaviour {
 		// change objects too, since both are parented here.
 		for(int i=len-1;i>=0;i--){
 			Destroy(this.transform.GetChild(i).gameObject);
-			xPosition=0.14f;
 		}
+		xPosition=0.14f;
 		totalBill=GameManager.Instance.totalBill;
 		Debug.Log(">>>>>>> TOTAL BILL " + totalBill);
 		// totalNotes is added to without a reset here; only deductBill sets it back to zero.

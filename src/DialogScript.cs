@@ -435,7 +435,7 @@ public class DialogScript : MonoBehaviour
 			this.writtenText.GetComponent<TextMesh>().text = "\n You do not have enough coins \n Purchase SUPA COINS \n to unlock More and enjoy";
 			this.bg.transform.localPosition = new Vector2(0.15f, 1.55f);
 			this.writtenText.GetComponent<TextMesh>().fontSize = 35;
-			this.closeBtn.transform.position = new Vector2(2.2f, 1f);
+			this.closeBtn.transform.localPosition = new Vector2(2.2f, 1f);
 			this.icon.transform.localPosition = new Vector2(1.273486f, 0.7110559f);
 			this.icon.transform.localScale = new Vector2(0.9f, 0.9f);
 			this.bg.GetComponent<tk2dSprite>().SetSprite("DialogBox_Large");
@@ -701,7 +701,7 @@ public class DialogScript : MonoBehaviour
 		if (this.localCoinCounter < earnedNow)
 		{
 			UnityEngine.Debug.Log("Local coin counter" + this.localCoinCounter);
-			this.localCoinCounter += 10;
+			this.localCoinCounter = Mathf.Min(this.localCoinCounter + 10, earnedNow);
 			this.texts.transform.GetChild(2).gameObject.GetComponent<TextMesh>().text = (previouslyEarned + this.localCoinCounter).ToString();
 			base.StartCoroutine(this.totalCoinsCounter(previouslyEarned, earnedNow));
 		}
@@ -722,16 +722,16 @@ public class DialogScript : MonoBehaviour
 			this.writtenText.GetComponent<TextMesh>().color = new Color(0.78039217f, 1f, 0f, 1f);
 			this.writtenText.GetComponent<TextMesh>().text = "Get more coins";
 			yield return new WaitForSeconds(0.5f);
+			this.button3.SetActive(true);
+			GameObject.Find("newBtnSound").GetComponent<AudioSource>().Play();
+			this.button3.AddComponent<ButtonEffect>();
+			yield return new WaitForSeconds(0.5f);
 			if (!GameObject.Find("LevelManager").GetComponent<LevelManagerScript>().isLastLevel())
 			{
-				this.button3.SetActive(true);
 				GameObject.Find("newBtnSound").GetComponent<AudioSource>().Play();
-				this.button3.AddComponent<ButtonEffect>();
+				this.button4.SetActive(true);
+				this.button4.AddComponent<ButtonEffect>();
 			}
-			yield return new WaitForSeconds(0.5f);
-			GameObject.Find("newBtnSound").GetComponent<AudioSource>().Play();
-			this.button4.SetActive(true);
-			this.button4.AddComponent<ButtonEffect>();
 		}
 		yield break;
 	}

@@ -40,13 +40,13 @@ public class Drag : MonoBehaviour
 				if (gameObject.GetComponent<ButtonEffect> () != null) {
 						Destroy (gameObject.GetComponent<ButtonEffect> ());
 						iTween.Stop (gameObject);
-						gameObject.transform.localRotation = new Quaternion (0f, 0f, 0f, 0f);
+						gameObject.transform.localRotation = Quaternion.identity;
 				}
 
 				if (gameObject.GetComponent<CoinsMovingeffect> () != null) {
 						Destroy (gameObject.GetComponent<CoinsMovingeffect> ());
 						iTween.Stop (gameObject);
-						gameObject.transform.localRotation = new Quaternion (0f, 0f, 0f, 0f);
+						gameObject.transform.localRotation = Quaternion.identity;
 
 						gameObject.transform.localScale = new Vector2 (1f, 1f);
 				}

@@ -26,7 +26,7 @@ public class FSCMainScript : MonoBehaviour
             {
                 if (instance == null)
                 {
-                    instance = new FSCMainScript();
+                    instance = FindObjectOfType<FSCMainScript>();
                 }
                 return instance;
             }

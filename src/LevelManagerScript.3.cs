@@ -231,7 +231,7 @@ public partial class LevelManagerScript : MonoBehaviour
 	private void hideAutoCustomerDialog()
 	{
 
-		Destroy(GameObject.Find("helpDesk").AddComponent<ButtonEffect>());
+		Destroy(GameObject.Find("helpDesk").GetComponent<ButtonEffect>());
 		iTween.Stop(GameObject.Find("helpDesk"));
 	}
 

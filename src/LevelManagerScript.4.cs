@@ -671,7 +671,7 @@ public partial class LevelManagerScript : MonoBehaviour {
             {
                 PlayerPrefs.SetInt("GROCERYRACK_CURRENT_UPDATE", 0);
 				GameManager.Instance.isRackOnCarShown = false;
-                StartCoroutine(showRackUpdateEffect(GameObject.Find("Grocery_rack"), "GroMart", "GoGroc_rack"));
+                StartCoroutine(showRackUpdateEffect(GameObject.Find("Grocery_rack"), "GoGroc", "GoGroc_rack"));
             }
             else
             {

@@ -571,6 +571,7 @@ public partial class LevelManagerScript : MonoBehaviour
             {
                 currentLevel++;
                 setLevelPreference();
+                isLevelUpdated = true;
             }
         }
         else if (!updateLevel && isLevelCompleted && !isLastLevel())
@@ -685,9 +686,9 @@ public partial class LevelManagerScript : MonoBehaviour
     {
         GameManager.Instance.comingFromScene = GameManager.SceneName.Gameplay;
         setLevelPreference();
-        PlayerPrefs.SetString("PREF_LAST_MINIMIZED", System.DateTime.Now.ToString("HH:mm:ss"));
+        PlayerPrefs.SetString("PREF_LAST_MINIMIZED", System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
         Time.timeScale = 1;
-        PlayerPrefs.SetString("PREF_LAST_MINIMIZED", System.DateTime.Now.ToString("HH:mm:ss"));
+        PlayerPrefs.SetString("PREF_LAST_MINIMIZED", System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
         Application.LoadLevel(1);
     }
 

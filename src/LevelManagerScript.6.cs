@@ -358,9 +358,10 @@ public partial class LevelManagerScript : MonoBehaviour
         }
     }
     ///////////////////////////////////////Utility Functions//////////////////////////////////////////
+    // Asks of the day played: once it is completed, currentLevel already holds the next day.
     public bool isLastLevel()
     {
-        return currentLevel == TOTAL_LEVELS;
+        return currentLevel == TOTAL_LEVELS && !isLevelUpdated;
     }
     private void initializeHandAssistance()
     {
@@ -413,7 +414,7 @@ public partial class LevelManagerScript : MonoBehaviour
         if (isGamePause)
         {
             Debug.LogError("saving date in level manager" + System.DateTime.Now.ToString("hh:mm:ss"));
-            PlayerPrefs.SetString("PREF_LAST_MINIMIZED", System.DateTime.Now.ToString("HH:mm:ss"));
+            PlayerPrefs.SetString("PREF_LAST_MINIMIZED", System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
         }
 
     }

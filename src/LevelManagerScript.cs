@@ -67,6 +67,8 @@ public partial class LevelManagerScript : MonoBehaviour
 
     bool isLevelCompleted = false;
 
+    bool isLevelUpdated = false;
+
     int localCoinCounter;
     #endregion
 

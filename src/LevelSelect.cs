@@ -55,7 +55,7 @@ public class LevelSelect : MonoBehaviour
     {
 		for (int i = 0; i < LevelButtons.Count; i++)
         {
-			if (i >= PlayerPrefs.GetInt("CURRENT_LEVEL"))
+			if (i >= Mathf.Max(PlayerPrefs.GetInt("CURRENT_LEVEL"), PlayerPrefs.GetInt("LEVELS_UNLOCKED")))
 			{
 				LevelButtons[i].interactable = false;
 			}
@@ -64,6 +64,7 @@ public class LevelSelect : MonoBehaviour
 
 	public void PlayLevel(int level)
     {
+		PlayerPrefs.SetInt("LEVELS_UNLOCKED", Mathf.Max(PlayerPrefs.GetInt("CURRENT_LEVEL"), PlayerPrefs.GetInt("LEVELS_UNLOCKED")));
 		PlayerPrefs.SetInt("CURRENT_LEVEL", level);
 		Load_Screen.SetActive(true);
 		StartCoroutine(AdWait());

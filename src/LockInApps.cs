@@ -42,6 +42,7 @@ public class LockInApps : MonoBehaviour {
 
 	public void resetAllValues () {
 		PlayerPrefs.SetInt ("CURRENT_LEVEL", 1);
+		PlayerPrefs.SetInt ("LEVELS_UNLOCKED", 1);
 		PlayerPrefs.SetInt ("COINS_EARNED", 0);
 		PlayerPrefs.SetInt ("AUTOSERV_QTY", 0);
 		PlayerPrefs.SetInt ("RELAX_QTY", 0);

@@ -202,14 +202,14 @@ public class MainMenuScript : MonoBehaviour
 	void OnApplicationQuit ()
 	{
 		Debug.LogError ("turn manager quit " + DateTime.Now.ToString ("hh:mm:ss"));
-		PlayerPrefs.SetString ("PREF_LAST_MINIMIZED", DateTime.Now.ToString ("HH:mm:ss"));
+		PlayerPrefs.SetString ("PREF_LAST_MINIMIZED", DateTime.Now.ToString ("yyyy-MM-dd HH:mm:ss"));
 	}
 
 	void OnApplicationPause (bool isGamePause)
 	{
 		if (isGamePause) {
 			Debug.LogError ("turn manager quit " + DateTime.Now.ToString ("hh:mm:ss"));
-			PlayerPrefs.SetString ("PREF_LAST_MINIMIZED", DateTime.Now.ToString ("HH:mm:ss"));
+			PlayerPrefs.SetString ("PREF_LAST_MINIMIZED", DateTime.Now.ToString ("yyyy-MM-dd HH:mm:ss"));
 		}
 	}
 	

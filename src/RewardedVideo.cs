@@ -22,6 +22,10 @@ public class RewardedVideo : MonoBehaviour
     void Update()
         {
         }
+    void OnDestroy()
+        {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoCompleted;
+        }
     void onRewardedVideoCompleted()
         {
         ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoCompleted;

@@ -37,15 +37,15 @@ public class Rotation : MonoBehaviour {
 			// turn: at speed 90 the object turns a quarter circle each second.
 			if (direction == Direction.None)
 			{
-				transform.Rotate(transform.forward * Time.deltaTime * speed);
+				transform.Rotate(Vector3.forward * Time.deltaTime * speed);
 			}
 			else if (direction == Direction.Up)
 			{
-				transform.Rotate(transform.up * Time.deltaTime * speed);
+				transform.Rotate(Vector3.up * Time.deltaTime * speed);
 			}
 			else if (direction == Direction.Right)
 			{
-				transform.Rotate(transform.right * Time.deltaTime * speed);
+				transform.Rotate(Vector3.right * Time.deltaTime * speed);
 			}
 		}
 		else if (reverse == true)
@@ -54,15 +54,15 @@ public class Rotation : MonoBehaviour {
 			// the spin simply runs the other way.
 			if (direction == Direction.None)
 			{
-				transform.Rotate(-transform.forward * Time.deltaTime * speed);
+				transform.Rotate(-Vector3.forward * Time.deltaTime * speed);
 			}
 			else if (direction == Direction.Up)
 			{
-				transform.Rotate(-transform.up * Time.deltaTime * speed);
+				transform.Rotate(-Vector3.up * Time.deltaTime * speed);
 			}
 			else if (direction == Direction.Right)
 			{
-				transform.Rotate(-transform.right * Time.deltaTime * speed);
+				transform.Rotate(-Vector3.right * Time.deltaTime * speed);
 			}
 		}
     }

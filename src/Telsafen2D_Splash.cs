@@ -18,7 +18,7 @@ public class Telsafen2D_Splash : MonoBehaviour
 	void Start ()
 	{
 		
-        iTween.ScaleFrom(this.gameObject, iTween.Hash("x", 0, "y", 0, "easeType", iTween.EaseType.easeOutElastic, "loopType", easeType, "time", time, "delay", delay));
+        iTween.ScaleFrom(this.gameObject, iTween.Hash("x", 0, "y", 0, "easeType", easeType, "time", time, "delay", delay));
        StartCoroutine(Leaf_Animation());
 	}
 	System.Collections.IEnumerator Leaf_Animation()

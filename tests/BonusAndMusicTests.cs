@@ -35,7 +35,9 @@ public class BonusAndMusicTests
 			g.Wait (8);
 			Assert.Equal (2, g.Log.Count (l => l == "[scene] 1 MainMenu"));
 			Assert.Equal (100f, Popup (g));
-			Assert.True ((DateTime.Now - DateTime.Parse (PlayerPrefs.GetString ("PREF_LAST_MINIMIZED"))).TotalMinutes < 1);
+			// The date is saved with the time, so a later day reads as later.
+			DateTime saved = DateTime.Parse (PlayerPrefs.GetString ("PREF_LAST_MINIMIZED"), null, System.Globalization.DateTimeStyles.NoCurrentDateDefault);
+			Assert.True ((DateTime.Now - saved).TotalMinutes < 1);
 
 			// Back from eight hours in the background, it comes up again.
 			g.Do ("pause").Saved ("PREF_LAST_MINIMIZED", DateTime.Now.AddHours (-8).ToString ()).Do ("resume");

@@ -238,4 +238,24 @@ public class CashServeTests
 				Assert.Equal ("day" + day, Sprite (g.Find ("DayDialog")));
 		}
 	}
+
+	// Day 39 leads on to day 40, the last, which has no next day; Replay plays the day just done.
+	[Theory]
+	[InlineData (39, true)]
+	[InlineData (40, false)]
+	public void TheLastDayOffersReplayButNoNextDay (int day, bool next)
+	{
+		using (Game g = Play (new Game ().Saved ("CURRENT_LEVEL", day).Saved ("AUTOSERV_QTY", 10).Start (), "continueBtn")) {
+			g.Wait (5);
+			for (int i = 0; i < 10; i++)
+				g.Do ("click helpDesk").Wait (4);
+			g.Wait (22);
+			DialogScript dialog = g.Find ("GameDialog").GetComponent<DialogScript> ();
+			Assert.True (dialog.button3.activeSelf);
+			Assert.Equal (next, dialog.button4.activeSelf);
+			g.Do ("click button3").Wait (1);
+			Assert.Equal (day, Game.Int ("CURRENT_LEVEL"));
+			Assert.Equal ("day" + day, Sprite (g.Find ("DayDialog")));
+		}
+	}
 }

@@ -216,6 +216,11 @@ public class LibraryComponentTests : IDisposable
 		Assert.Equal (0f, Z (r));
 		Runtime.Advance (1f);
 		Assert.InRange (Z (r), 86f, 90.5f);
+
+		// Already turned, it still spins about its own axis: that axis keeps pointing the same way.
+		r.transform.localRotation = Quaternion.Euler (0f, 90f, 0f);
+		Runtime.Advance (1f);
+		Assert.Equal (1f, r.transform.forward.x, 2);
 	}
 
 	[Fact]

@@ -20,8 +20,8 @@ public class MenuTests
 	{
 		using (Game g = new Game ().Start ()) {
 			g.Wait (5).Do ("click playBtn").Wait (1);
-			// No time is saved yet: the bonus script's Awake throws, is logged, and the menu goes on.
-			Assert.True (g.Logged ("FormatException"));
+			// No time is saved yet: the bonus script reads it as now, with no error.
+			Assert.False (g.Logged ("FormatException"));
 			Assert.Equal ("LevelSelect", g.Scene);
 			Assert.Equal (new[] { 1 }, OpenDays (g));
 
@@ -128,6 +128,10 @@ public class MenuTests
 			Assert.Equal ("GamePlayNew", g.Scene);
 			Assert.Equal (1f, bar.fillAmount);
 			Assert.Equal (3, Game.Int ("CURRENT_LEVEL"));
+
+			// Replaying day 3 locks none of the days open before.
+			g.Restart ().Wait (5).Do ("click playBtn").Wait (1.5f);
+			Assert.Equal (new[] { 1, 2, 3, 4, 5 }, OpenDays (g));
 		}
 	}
 

@@ -9,7 +9,7 @@ public static class SplashSetup
 		SceneKit.Camera ();
 		GameObject logo = SceneKit.Obj ("Telsafen2D_Splash", 0f, 0f);
 		logo.AddComponent<SpriteRenderer> ();
-		logo.AddComponent<Telsafen2D_Splash> ();
+		SceneKit.SetField (logo.AddComponent<Telsafen2D_Splash> (), "easeType", iTween.EaseType.easeOutElastic);
 		Leaf ("leaf_1", -0.246f, 3f);
 		Leaf ("leaf_2", -0.496f, 3f);
 	}

@@ -168,6 +168,8 @@ namespace UnityEngine
 		public static int RoundToInt (float f) { return (int)Math.Round (f, MidpointRounding.ToEven); }
 		public static float Round (float f) { return (float)Math.Round (f, MidpointRounding.ToEven); }
 		public static float Abs (float f) { return Math.Abs (f); }
+		public static int Min (int a, int b) { return Math.Min (a, b); }
+		public static int Max (int a, int b) { return Math.Max (a, b); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp (v, 0f, 1f); }
 		public static float Sin (float f) { return (float)Math.Sin (f); }
