@@ -53,18 +53,25 @@ public class LevelSelect : MonoBehaviour
 
 	void LevelStatus()
     {
+		int unlocked = LevelsUnlocked();
 		for (int i = 0; i < LevelButtons.Count; i++)
         {
-			if (i >= Mathf.Max(PlayerPrefs.GetInt("CURRENT_LEVEL"), PlayerPrefs.GetInt("LEVELS_UNLOCKED")))
+			if (i >= unlocked)
 			{
 				LevelButtons[i].interactable = false;
 			}
 		}
 	}
 
+	// The days opened so far: replaying an earlier day lowers CURRENT_LEVEL, not LEVELS_UNLOCKED.
+	int LevelsUnlocked()
+	{
+		return Mathf.Max(PlayerPrefs.GetInt("CURRENT_LEVEL"), PlayerPrefs.GetInt("LEVELS_UNLOCKED"));
+	}
+
 	public void PlayLevel(int level)
     {
-		PlayerPrefs.SetInt("LEVELS_UNLOCKED", Mathf.Max(PlayerPrefs.GetInt("CURRENT_LEVEL"), PlayerPrefs.GetInt("LEVELS_UNLOCKED")));
+		PlayerPrefs.SetInt("LEVELS_UNLOCKED", LevelsUnlocked());
 		PlayerPrefs.SetInt("CURRENT_LEVEL", level);
 		Load_Screen.SetActive(true);
 		StartCoroutine(AdWait());
