@@ -59,7 +59,8 @@ namespace UnityEngine
 	public class ParticleSystemRenderer : Renderer { }
 
 	// A particle system placeholder: it plays when made and when its object is activated, and is
-	// alive from then (or from Play) until Stop, or for its duration when it does not loop; with its children, while any of them is. As in Unity, it comes with its renderer.
+	// alive from then (or from Play) until Stop, or for its duration when it does not loop; with its
+	// children, while any of them is. As in Unity, it comes with its renderer.
 	[RequireComponent (typeof (ParticleSystemRenderer))]
 	public class ParticleSystem : Component
 	{
