@@ -1,18 +1,11 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 // Issue 8: serving customers who pay cash, through to the end of a day, played as a new user does.
 public class CashServeTests
 {
-	static string Text (Game g, string name) { return g.Find (name).GetComponent<TextMesh> ().text; }
-
-	static string Sprite (GameObject go) { return go.GetComponent<tk2dSprite> ().CurrentSprite; }
-
-	static bool Shown (Game g, string name) { return g.Find (name).GetComponent<Renderer> ().enabled; }
-
-	static float Y (Game g, string name) { return g.Find (name).transform.position.y; }
-
 	// The customer at the counter, by the served count "n/total".
 	static string Customer (Game g) { return "Customer" + (int.Parse (Text (g, "CharactersCount").Split ('/') [0]) + 1); }
 

@@ -74,6 +74,15 @@ public class Game : IDisposable
 
 	public static int Int (string key) { return PlayerPrefs.GetInt (key); }
 
+	// What a test reads of a shown object: its text, sprite, whether it is drawn, its height.
+	public static string Text (Game g, string name) { return g.Find (name).GetComponent<TextMesh> ().text; }
+
+	public static string Sprite (GameObject go) { return go.GetComponent<tk2dSprite> ().CurrentSprite; }
+
+	public static bool Shown (Game g, string name) { return g.Find (name).GetComponent<Renderer> ().enabled; }
+
+	public static float Y (Game g, string name) { return g.Find (name).transform.position.y; }
+
 	public bool Logged (string text) { return Log.Any (l => l.Contains (text)); }
 
 	public void Dispose ()

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 // Issue 9: the card machine, scanner, patience, power-ups, pause and hints in the gameplay, each
 // played from the start on a saved game, the power-ups bought in the store.
@@ -35,14 +36,6 @@ public class GameplayFeatureTests
 			g.Do ("click " + (c == '.' ? "point" : c.ToString ()));
 		g.Do ("click add").Wait (1).Do ("drag orderItem Customer" + customer + "/troley/bag").Wait (2);
 	}
-
-	static string Text (Game g, string name) { return g.Find (name).GetComponent<TextMesh> ().text; }
-
-	static string Sprite (GameObject go) { return go.GetComponent<tk2dSprite> ().CurrentSprite; }
-
-	static float Y (Game g, string name) { return g.Find (name).transform.position.y; }
-
-	static bool Shown (Game g, string name) { return g.Find (name).GetComponent<Renderer> ().enabled; }
 
 	static CustomerBO Customer (Game g) { return g.Find ("LevelManager").GetComponent<LevelManagerScript> ().getCurrentCustomer (); }
 
