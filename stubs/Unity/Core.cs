@@ -97,7 +97,6 @@ namespace UnityEngine
 				Runtime.Deactivated (before);
 		}
 
-
 		public T AddComponent<T> () where T : Component { return (T)AddComponent (typeof (T)); }
 		public Component AddComponent (Type t)
 		{
