@@ -4,7 +4,7 @@ using Standin;
 using UnityEngine;
 using Xunit;
 
-// Issue 11, the menu's parts: the daily bonus, the background music and the birds.
+// The menu's parts: the daily bonus, the background music and the birds.
 public class BonusAndMusicTests
 {
 	static readonly string[] Boxes = { "RedBox", "PurpleBox", "BlueBox", "GreenBox" };

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-// Issue 8: serving customers who pay cash, through to the end of a day, played as a new user does.
+// Serving customers who pay cash, through to the end of a day, played as a new user does.
 public class CashServeTests
 {
 	// The customer at the counter, by the served count "n/total".

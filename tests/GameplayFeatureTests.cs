@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-// Issue 9: the card machine, scanner, patience, power-ups, pause and hints in the gameplay, each
+// The card machine, scanner, patience, power-ups, pause and hints in the gameplay, each
 // played from the start on a saved game, the power-ups bought in the store.
 public class GameplayFeatureTests
 {

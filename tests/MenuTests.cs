@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 7: the main menu and the level select, played from the splash as a new user does.
+// The main menu and the level select, played from the splash as a new user does.
 public class MenuTests
 {
 	static bool Enabled (Game g, string button) { return g.Find (button).GetComponent<tk2dButton> ().enabled; }

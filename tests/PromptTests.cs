@@ -5,7 +5,7 @@ using Standin;
 using UnityEngine;
 using Xunit;
 
-// Issue 11, the gameplay scene's prompts and screenshot: the rating and exit prompts, the
+// The gameplay scene's prompts and screenshot: the rating and exit prompts, the
 // rewarded-video prompt, the screenshot button and the Android bridge behind them.
 public class PromptTests
 {

@@ -3,7 +3,7 @@ using Standin;
 using UnityEngine;
 using Xunit;
 
-// Issue 10: rack deliveries, the car scene and the store, played as a new user does.
+// Rack deliveries, the car scene and the store, played as a new user does.
 public class StoreAndCarTests
 {
 	// A saved game on that day with every rack still locked: a new game, then the saved day.
