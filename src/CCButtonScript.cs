@@ -76,7 +76,7 @@ public class CCButtonScript : MonoBehaviour {
 			// Allows one point per entry, and only while the display has fewer than 6 characters;
 			// clear and initializeCCMachine reset the flag.
 			if(display.GetComponent<TextMesh>().text.Length < 6 && !CCMachine.GetComponent<CCMachineScript>().isCCDecimalPressed){
-			display.GetComponent<TextMesh>().text += ".".ToString();		
+			display.GetComponent<TextMesh>().text += ".";		
 			CCMachine.GetComponent<CCMachineScript>().isCCDecimalPressed=true;		
 		}
 	}

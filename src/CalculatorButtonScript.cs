@@ -87,9 +87,9 @@ public class CalculatorButtonScript : MonoBehaviour
 			String indx = calculatorScript.getCurrentIndexOfPrice().ToString();
 			if (calculatorScript.isTutorialMode () == true) 
 			{
-				if(".".ToString() == indx)
+				if("." == indx)
 				{
-					display.GetComponent <TextMesh> ().text += ".".ToString ();
+					display.GetComponent <TextMesh> ().text += ".";
 					calculator.GetComponent <CalculatorScript> ().isDecimalPressed = true;
 					
 					calculatorScript.indexIncrement();
@@ -101,7 +101,7 @@ public class CalculatorButtonScript : MonoBehaviour
 			}
 			else
 			{
-				display.GetComponent <TextMesh> ().text += ".".ToString ();
+				display.GetComponent <TextMesh> ().text += ".";
 				calculator.GetComponent <CalculatorScript> ().isDecimalPressed = true;
 			}	
 		}

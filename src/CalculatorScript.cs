@@ -45,7 +45,7 @@ public class CalculatorScript : MonoBehaviour
 	{
 		for(int fi=0; fi<=9; fi++)
 		{
-			if (this.gameObject==(GameObject.Find(fi.ToString())) && text.GetComponent <TextMesh> ().text.ToString ().Length < 6) 
+			if (this.gameObject==(GameObject.Find(fi.ToString())) && text.GetComponent <TextMesh> ().text.Length < 6) 
 			{
 					text.GetComponent <TextMesh> ().text = text.GetComponent <TextMesh> ().text + fi.ToString ();		
 			}		

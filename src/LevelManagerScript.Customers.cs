@@ -32,9 +32,9 @@ public partial class LevelManagerScript : MonoBehaviour
 				{
 					if (currentLevel == 1)
 					{
-						int rand = (int)(Random.Range(0, racksCount));
+						int rand = Random.Range(0, racksCount);
 						itemsInRackTotal = levels[currentLevel - 1].racks[rand].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rand].items[randItem];
 						rackNum = rand;
 					}
@@ -42,122 +42,122 @@ public partial class LevelManagerScript : MonoBehaviour
 					{
 						rackNum = 3;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 					else if (currentLevel == 5)
 					{
 						rackNum = 4;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 					else if (currentLevel == 7)
 					{
 						rackNum = 5;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 					else if (currentLevel == 10)
 					{
 						rackNum = 6;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 					else if (currentLevel == 14)
 					{
 						rackNum = 7;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 					else if (currentLevel == 17)
 					{
 						rackNum = 3;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 					else if (currentLevel == 19)
 					{
 						rackNum = 0;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 					else if (currentLevel == 20)
 					{
 						rackNum = 4;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 					else if (currentLevel == 24)
 					{
 						rackNum = 1;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 					else if (currentLevel == 27)
 					{
 						rackNum = 6;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 					else if (currentLevel == 30)
 					{
 						rackNum = 2;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 					else if (currentLevel == 33)
 					{
 						rackNum = 7;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 					else if (currentLevel == 36)
 					{
 						rackNum = 1;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 					else if (currentLevel == 38)
 					{
 						rackNum = 6;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 					else if (currentLevel == 40)
 					{
 						rackNum = 2;
 						itemsInRackTotal = levels[currentLevel - 1].racks[rackNum].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rackNum].items[randItem];
 					}
 
 					else
 					{
-						int rand = (int)(Random.Range(0, racksCount));
+						int rand = Random.Range(0, racksCount);
 						itemsInRackTotal = levels[currentLevel - 1].racks[rand].items.Length;
-						randItem = (int)(Random.Range(0, itemsInRackTotal));
+						randItem = Random.Range(0, itemsInRackTotal);
 						item = levels[currentLevel - 1].racks[rand].items[randItem];
 						rackNum = rand;
 					}
 				}
 				else
 				{
-					int rand = (int)(Random.Range(0, racksCount));
+					int rand = Random.Range(0, racksCount);
 					itemsInRackTotal = levels[currentLevel - 1].racks[rand].items.Length;
-					randItem = (int)(Random.Range(0, itemsInRackTotal));
+					randItem = Random.Range(0, itemsInRackTotal);
 					item = levels[currentLevel - 1].racks[rand].items[randItem];
 					rackNum = rand;
 				}

@@ -61,11 +61,11 @@ public partial class LevelManagerScript : MonoBehaviour
 
     IEnumerator cashierDrawerPressed()
     {
-        GameObject.Find(("Pointinghand")).GetComponent<Renderer>().enabled = false;
-        GameObject.Find(("Pointinghand")).GetComponent<Animator>().enabled = false;
-        GameObject.Find(("CashTray")).GetComponent<Renderer>().enabled = false;
-        iTween.MoveTo(GameObject.Find(("CashTray")), iTween.Hash("y", -1.89f, "time", 0.5f, "easeType", iTween.EaseType.easeOutBack));
-        GameObject.Find(("CashTray")).GetComponent<Renderer>().enabled = true;
+        GameObject.Find("Pointinghand").GetComponent<Renderer>().enabled = false;
+        GameObject.Find("Pointinghand").GetComponent<Animator>().enabled = false;
+        GameObject.Find("CashTray").GetComponent<Renderer>().enabled = false;
+        iTween.MoveTo(GameObject.Find("CashTray"), iTween.Hash("y", -1.89f, "time", 0.5f, "easeType", iTween.EaseType.easeOutBack));
+        GameObject.Find("CashTray").GetComponent<Renderer>().enabled = true;
         cashierDrawer.GetComponent<tk2dButton>().enabled = false;
         yield return new WaitForSeconds(0.5f);
 
@@ -73,7 +73,7 @@ public partial class LevelManagerScript : MonoBehaviour
         {
             if (currentLevel == 1 || GameManager.Instance.isHandAssistanceActivated)
             {
-                showHandAssistance(paymentBtn, GameObject.Find(("CashTray")));
+                showHandAssistance(paymentBtn, GameObject.Find("CashTray"));
                 yield break;
             }
         }
@@ -86,11 +86,11 @@ public partial class LevelManagerScript : MonoBehaviour
         {
             GameManager.Instance.autoServe--;
             autoServText.GetComponent<TextMesh>().text = GameManager.Instance.autoServe.ToString();
-            iTween.MoveTo(GameObject.Find(("CashTray")), iTween.Hash("y", -5.31f, "time", 0.5f, "easeType", iTween.EaseType.easeInOutBack));
-            GameObject.Find(("PriceTag")).transform.parent = GameObject.Find("LevelManager").transform;
-            GameObject.Find(("PriceTag")).GetComponent<Renderer>().enabled = false;
-            GameObject.Find(("price")).GetComponent<Renderer>().enabled = false;
-            GameObject.Destroy(GameObject.Find(("orderItem")));
+            iTween.MoveTo(GameObject.Find("CashTray"), iTween.Hash("y", -5.31f, "time", 0.5f, "easeType", iTween.EaseType.easeInOutBack));
+            GameObject.Find("PriceTag").transform.parent = GameObject.Find("LevelManager").transform;
+            GameObject.Find("PriceTag").GetComponent<Renderer>().enabled = false;
+            GameObject.Find("price").GetComponent<Renderer>().enabled = false;
+            GameObject.Destroy(GameObject.Find("orderItem"));
             for (int i = 0; i < paymentBtn.transform.childCount; i++)
             {
                 Destroy(paymentBtn.transform.GetChild(i).gameObject);
@@ -111,7 +111,7 @@ public partial class LevelManagerScript : MonoBehaviour
         {
             GameManager.Instance.relaxAvailable--;
             relaxCountText.GetComponent<TextMesh>().text = GameManager.Instance.relaxAvailable.ToString();
-            showParticles(GameObject.Find(("SparklesGreen")));
+            showParticles(GameObject.Find("SparklesGreen"));
             customers[currentCustomer].resetPatienceBar(true);
 
         }
@@ -151,7 +151,7 @@ public partial class LevelManagerScript : MonoBehaviour
 
     private void hideAutoServeUnavailableDialog()
     {
-        GameObject.Find(("DontHaveAutoServe")).transform.position = new Vector2(-16.94f, 0.00f);
+        GameObject.Find("DontHaveAutoServe").transform.position = new Vector2(-16.94f, 0.00f);
     }
     public void hideRackPurchaseDialog()
     {
@@ -164,14 +164,14 @@ public partial class LevelManagerScript : MonoBehaviour
         {
             GameManager.Instance.lives--;
             GameObject.Find("gameplay_item_sparkle (5)").GetComponent<AudioSource>().Play();
-            GameObject.Find(("heartText")).GetComponent<Renderer>().sortingOrder = 18;
-            GameObject.Find(("heartText")).GetComponent<TextMesh>().text = GameManager.Instance.lives.ToString();
-            iTween.MoveTo(GameObject.Find(("CashTray")), iTween.Hash("y", -5.31f, "time", 0.5f, "easeType", iTween.EaseType.easeInOutBack));
-            GameObject.Find(("PriceTag")).transform.parent = GameObject.Find("LevelManager").transform;
-            GameObject.Find(("PriceTag")).GetComponent<Renderer>().enabled = false;
-            GameObject.Find(("price")).GetComponent<Renderer>().enabled = false;
+            GameObject.Find("heartText").GetComponent<Renderer>().sortingOrder = 18;
+            GameObject.Find("heartText").GetComponent<TextMesh>().text = GameManager.Instance.lives.ToString();
+            iTween.MoveTo(GameObject.Find("CashTray"), iTween.Hash("y", -5.31f, "time", 0.5f, "easeType", iTween.EaseType.easeInOutBack));
+            GameObject.Find("PriceTag").transform.parent = GameObject.Find("LevelManager").transform;
+            GameObject.Find("PriceTag").GetComponent<Renderer>().enabled = false;
+            GameObject.Find("price").GetComponent<Renderer>().enabled = false;
             ccMachine.transform.position = new Vector2(1.16f, -7.08f);
-            GameObject.Destroy(GameObject.Find(("orderItem")));
+            GameObject.Destroy(GameObject.Find("orderItem"));
             for (int i = 0; i < paymentBtn.transform.childCount; i++)
             {
                 Destroy(paymentBtn.transform.GetChild(i).gameObject);
@@ -182,7 +182,7 @@ public partial class LevelManagerScript : MonoBehaviour
         else
         {
             GameObject.Find("gameplay_item_sparkle (5)").GetComponent<AudioSource>().Play();
-            GameObject.Find(("AngrySmoke")).GetComponent<ParticleSystem>().Stop();
+            GameObject.Find("AngrySmoke").GetComponent<ParticleSystem>().Stop();
             StartCoroutine(showGameOverDialog());
 
         }
@@ -208,9 +208,9 @@ public partial class LevelManagerScript : MonoBehaviour
         if (!isOrderItemOnTable)
         {
             orderItem.GetComponent<Renderer>().enabled = true;
-            GameObject.Find(("newBtnSound")).GetComponent<AudioSource>().Play();
-            GameObject.Find(("PriceTag")).GetComponent<Renderer>().enabled = true;
-            GameObject.Find(("price")).GetComponent<Renderer>().enabled = true;
+            GameObject.Find("newBtnSound").GetComponent<AudioSource>().Play();
+            GameObject.Find("PriceTag").GetComponent<Renderer>().enabled = true;
+            GameObject.Find("price").GetComponent<Renderer>().enabled = true;
             orderItem.transform.localScale = new Vector2(0.2f, 0.2f);
             iTween.ScaleTo(orderItem, iTween.Hash("x", 0.7f, "y", 0.7f, "time", 0.2f));
         }
@@ -219,23 +219,23 @@ public partial class LevelManagerScript : MonoBehaviour
     {
         cashierBillSlip.transform.localPosition = new Vector2(-0.38f, 1.53f);
         cashierBillSlip.GetComponent<tk2dSpriteAnimator>().enabled = true;
-        GameObject.Find(("TILL RECEIPT")).GetComponent<AudioSource>().Play();
-        GameObject.Find(("helpDesk")).GetComponent<tk2dButton>().enabled = false;
+        GameObject.Find("TILL RECEIPT").GetComponent<AudioSource>().Play();
+        GameObject.Find("helpDesk").GetComponent<tk2dButton>().enabled = false;
         cashierDrawer.GetComponent<tk2dButton>().enabled = false;
         cashierBillSlip.GetComponent<tk2dSpriteAnimator>().enabled = true;
         cashierBillSlip.GetComponent<tk2dSpriteAnimator>().Play();
         cashierBillSlip.GetComponent<tk2dSpriteAnimator>().AnimationCompleted = completeAnimation;
-        iTween.MoveTo(GameObject.Find(("CashTray")), iTween.Hash("y", -5.31f, "time", 0.5f, "easeType", iTween.EaseType.easeInOutBack));
+        iTween.MoveTo(GameObject.Find("CashTray"), iTween.Hash("y", -5.31f, "time", 0.5f, "easeType", iTween.EaseType.easeInOutBack));
     }
 
     private void completeAnimation(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip)
     {
         cashierBillSlip.AddComponent<Drag>();
         cashierBillSlip.GetComponent<BoxCollider>().center = new Vector3(0, 0, 0);
-        GameObject.Find(("helpDesk")).GetComponent<tk2dButton>().enabled = true;
+        GameObject.Find("helpDesk").GetComponent<tk2dButton>().enabled = true;
         if (currentLevel == 1 || GameManager.Instance.isHandAssistanceActivated)
         {
-            showHandAssistance(cashierBillSlip, GameObject.Find(("Col_Return")));
+            showHandAssistance(cashierBillSlip, GameObject.Find("Col_Return"));
         }
     }
     private void enableBillSlipDrag(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip)
@@ -399,7 +399,7 @@ public partial class LevelManagerScript : MonoBehaviour
         {
             Debug.Log("*******Inside balance calculatd");
             directionHand.GetComponent<MeshRenderer>().enabled = true;
-            showHandAssistance(GameObject.Find(("CashTray")), GameObject.Find(("Col_Return")));
+            showHandAssistance(GameObject.Find("CashTray"), GameObject.Find("Col_Return"));
         }
     }
 

@@ -18,6 +18,6 @@ public class RotationEffectScript : MonoBehaviour {
 	}
 	
 	public void rotate2(){
-		iTween.RotateTo(gameObject,iTween.Hash(rotationAxis,-(1*rotationValue),"time",1f,"oncomplete","rotate1","oncompletetarget",transform.gameObject));	
+		iTween.RotateTo(gameObject,iTween.Hash(rotationAxis,-rotationValue,"time",1f,"oncomplete","rotate1","oncompletetarget",transform.gameObject));	
 	}
 }
