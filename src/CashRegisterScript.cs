@@ -85,7 +85,6 @@ public class CashRegisterScript : MonoBehaviour {
 				GameObject.Find("Pointinghand").GetComponent<Renderer>().enabled=true;
 				GameObject.Find("Pointinghand").GetComponent<Animator>().enabled=true;
 			}
-			Transform[] childrenSprites = paymentBtn.GetComponentsInChildren<Transform>();
 			// In cash mode the payment button is hidden because the notes take its place.
 			paymentBtn.GetComponent<Renderer>().enabled=false;
 			cashTransaction();

@@ -76,7 +76,7 @@ public class CustomerBO {
 		// top.
 		customerBodySprite.SortingOrder=11;
 		// The walk animation moves the body and keeps running until stopWalkEffect turns it off.
-		customerBody.AddComponent<Animator>().runtimeAnimatorController = Resources.Load("CustomerMove", typeof(RuntimeAnimatorController)) as RuntimeAnimatorController;;
+		customerBody.AddComponent<Animator>().runtimeAnimatorController = Resources.Load("CustomerMove", typeof(RuntimeAnimatorController)) as RuntimeAnimatorController;
 		customerFace=new GameObject("Customer"+(number+1)+"_face");
 		customerFace.transform.parent=customerBody.transform;
 		tk2dSprite customerFaceSprite=customerFace.AddComponent<tk2dSprite>();
@@ -144,7 +144,7 @@ public class CustomerBO {
 		orderBubbleImage.transform.localPosition=new Vector3(-0.41f, 0.45f, 0.0f);
 		orderBubbleImage.SortingOrder=11;	
 		orderBubble.GetComponent<Renderer>().enabled=false;
-		orderBubble.AddComponent<Animator>().runtimeAnimatorController = Resources.Load("showDemandAnim", typeof(RuntimeAnimatorController)) as RuntimeAnimatorController;;
+		orderBubble.AddComponent<Animator>().runtimeAnimatorController = Resources.Load("showDemandAnim", typeof(RuntimeAnimatorController)) as RuntimeAnimatorController;
 		// The bubble is fully hidden and its animator is off until something turns them on.
 		orderBubble.GetComponent<Animator>().enabled=false;
 

@@ -75,10 +75,7 @@ public class Utils
 	}
 	
 	public static void changeSpriteColor(tk2dSprite sprite, float rValue, float gValue, float bValue){
-		float newRvalue = rValue / 255;
-		float newGvalue = gValue / 255;
-		float newBvalue = bValue / 255;
-		sprite.color = new Color (newRvalue, newGvalue, newBvalue);
+		sprite.color = new Color (rValue / 255, gValue / 255, bValue / 255);
 	}
 	
 	public static void unlockRemoveAds(){
