@@ -10,7 +10,7 @@ public class ExitDialog : MonoBehaviour
     // Use this for initialization
     void Start ()
         {
-            gameObject.transform.FindChild("bg").transform.FindChild("text").transform.GetComponent<Renderer>().sortingOrder = 53;
+            transform.FindChild("bg").FindChild("text").GetComponent<Renderer>().sortingOrder = 53;
         }
 	
     // Update is called once per frame

@@ -31,8 +31,8 @@ public class ItemPackedScript : MonoBehaviour {
 	}
 
 	void itemAnimation(){
-		iTween.MoveTo(gameObject, iTween.Hash("x", toCollideWith.transform.GetChild(1).gameObject.transform.position.x, 
-		                                      "y", toCollideWith.transform.GetChild(1).gameObject.transform.position.y, "time", 0.5, "easeType", iTween.EaseType.linear, "oncomplete", "animationComplete"));
+		iTween.MoveTo(gameObject, iTween.Hash("x", toCollideWith.transform.GetChild(1).position.x, 
+		                                      "y", toCollideWith.transform.GetChild(1).position.y, "time", 0.5, "easeType", iTween.EaseType.linear, "oncomplete", "animationComplete"));
 	}
 
 	void animationComplete(){

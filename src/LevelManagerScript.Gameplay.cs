@@ -128,7 +128,7 @@ public partial class LevelManagerScript : MonoBehaviour
         Transform[] trs = GameObject.Find("CashTransaction").GetComponentsInChildren<Transform>();
         foreach (Transform tr in trs)
         {
-            if (!GameObject.Find("CashTransaction").transform.IsChildOf(tr.transform))
+            if (!GameObject.Find("CashTransaction").transform.IsChildOf(tr))
             {
                 Destroy(tr.gameObject);
             }
@@ -538,7 +538,7 @@ public partial class LevelManagerScript : MonoBehaviour
             Transform[] trs = GameObject.Find("CashTransaction").GetComponentsInChildren<Transform>();
             foreach (Transform tr in trs)
             {
-                if (!GameObject.Find("CashTransaction").transform.IsChildOf(tr.transform))
+                if (!GameObject.Find("CashTransaction").transform.IsChildOf(tr))
                 {
                     Destroy(tr.gameObject);
                 }

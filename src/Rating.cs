@@ -24,7 +24,7 @@ public class Rating : MonoBehaviour
     // Use this for initialization
     void Start()
         {
-        gameObject.transform.FindChild("bg").transform.FindChild("text").transform.GetComponent<Renderer>().sortingOrder = 53;
+        transform.FindChild("bg").FindChild("text").GetComponent<Renderer>().sortingOrder = 53;
 
         rateUsDialog = GameObject.Find("RatingDialog");
 

@@ -15,7 +15,7 @@ public class RewardedVideo : MonoBehaviour
     // Use this for initialization
     void Start()
         {
-            gameObject.transform.FindChild("bg").transform.FindChild("text").transform.GetComponent<Renderer>().sortingOrder = 53;
+            transform.FindChild("bg").FindChild("text").GetComponent<Renderer>().sortingOrder = 53;
         }
 
     // Update is called once per frame
@@ -41,7 +41,7 @@ public class RewardedVideo : MonoBehaviour
             }
         else
             {
-            gameObject.transform.FindChild("bg").transform.FindChild("text").GetComponent<TextMesh>().text = "Video Not Available";
+            transform.FindChild("bg").FindChild("text").GetComponent<TextMesh>().text = "Video Not Available";
             }
         }
     void onSkipButtonPressed()
