@@ -453,17 +453,7 @@ public class DialogScript : MonoBehaviour
 		buttonX += 1.46f;
 		this.button4.transform.localPosition = new Vector2(buttonX, buttonY);
 		this.gameObject.transform.position = dialogPosition;
-		iTween.PunchScale(base.gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			0.3,
-			"y",
-			0.3,
-			"time",
-			0.7f,
-			"oncompletetarget",
-			base.transform.gameObject
-		}));
+		iTween.PunchScale(base.gameObject, iTween.Hash("x", 0.3, "y", 0.3, "time", 0.7f, "oncompletetarget", base.transform.gameObject));
 	}
 
 	public void showDialog(DialogScript.DialogType t, string rackName)
@@ -502,17 +492,7 @@ public class DialogScript : MonoBehaviour
 		buttonX += 1.46f;
 		this.button4.transform.localPosition = new Vector2(buttonX, buttonY);
 		this.gameObject.transform.position = dialogPosition;
-		iTween.PunchScale(base.gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			0.3,
-			"y",
-			0.3,
-			"time",
-			0.7f,
-			"oncompletetarget",
-			base.transform.gameObject
-		}));
+		iTween.PunchScale(base.gameObject, iTween.Hash("x", 0.3, "y", 0.3, "time", 0.7f, "oncompletetarget", base.transform.gameObject));
 	}
 
 	private void closeBtnPressed()
@@ -733,6 +713,5 @@ public class DialogScript : MonoBehaviour
 				this.button4.AddComponent<ButtonEffect>();
 			}
 		}
-		yield break;
 	}
 }
