@@ -37,7 +37,7 @@ public class CustomerBO {
 	int expressionImgNo;
 	
 	public CustomerBO(int number) {
-		patience=60;
+		patience=GameManager.Instance.PATIENCE_TIME;
 		// While the saved "CCMACHINE_LOCKED" flag reads false, the mode is random; otherwise every
 		// customer pays cash.
 		if(PlayerPrefsX.GetBool("CCMACHINE_LOCKED")==false) {

@@ -57,7 +57,7 @@ public class DialogScript : MonoBehaviour
 	private void Start()
 	{
 	    bg.GetComponent<tk2dSprite>().SetSprite("DialogBox_Large");
-	    base.gameObject.GetComponent<Renderer>().sortingOrder = 19;
+	    base.gameObject.GetComponent<Renderer>().sortingOrder = (int)GameManager.SortingOrder.Dialogs;
 	    bg.GetComponent<Renderer>().sortingOrder = 21;
 	    icon.GetComponent<Renderer>().sortingOrder = 22;
 	    title.GetComponent<Renderer>().sortingOrder = 22;

@@ -96,7 +96,7 @@ public partial class LevelManagerScript : MonoBehaviour
         tk2dSprite itemImg = newInventory.AddComponent<tk2dSprite>();
         itemImg.GetComponent<tk2dSprite>().Collection = GameObject.Find("tempInventoryItem").GetComponent<tk2dSprite>().Collection;
         itemImg.transform.localScale = new Vector3(1.3f, 1.5f, 1.3f);
-        itemImg.SortingOrder = 8;
+        itemImg.SortingOrder = (int)GameManager.SortingOrder.RackItem;
         newInventory.GetComponent<tk2dSprite>().SetSprite(item + "_1");
         newInventory.transform.position = new Vector2(0f, 0f);
         iTween.MoveTo(newInventory, iTween.Hash("x", currentRack.transform.position.x, "time", 1.5f));
@@ -209,7 +209,7 @@ public partial class LevelManagerScript : MonoBehaviour
 
     void setDialogsSortingLayer(GameObject obj)
     {
-        obj.GetComponent<tk2dSprite>().SortingOrder = 19;
+        obj.GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.Dialogs;
         for (int i = 0; i < obj.transform.childCount; i++)
         {
             if (obj.transform.GetChild(i).gameObject.name == "Dialog")
@@ -244,7 +244,7 @@ public partial class LevelManagerScript : MonoBehaviour
         tk2dSprite itemImg = orderItem.AddComponent<tk2dSprite>();
         itemImg.GetComponent<tk2dSprite>().Collection = GameObject.Find("tempInventoryItem").GetComponent<tk2dSprite>().Collection;
         itemImg.transform.localScale = new Vector3(1.3f, 1.5f, 1.3f);
-        itemImg.SortingOrder = 8;
+        itemImg.SortingOrder = (int)GameManager.SortingOrder.RackItem;
         orderItem.GetComponent<tk2dSprite>().SetSprite(customers[currentCustomer].order.items[currentItem].itemImage);
         orderItem.GetComponent<tk2dSprite>().transform.localPosition = new Vector2(GameObject.Find(customers[currentCustomer].order.items[currentItem].parentRackForImg + "_rack").transform.position.x,
             GameObject.Find(customers[currentCustomer].order.items[currentItem].parentRackForImg + "_rack").transform.position.y);

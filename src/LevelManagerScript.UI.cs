@@ -26,49 +26,49 @@ public partial class LevelManagerScript : MonoBehaviour {
         GameManager.Instance.isHandAssistanceActivated = PlayerPrefsX.GetBool("HAND_ASSISTANCE", true);
         initializeHandAssistance();
 
-		GameObject.Find ("Coins").GetComponent<tk2dSprite>().SortingOrder = 17;
+		GameObject.Find ("Coins").GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.UI;
         GameObject.Find("CoinsCount").GetComponent<TextMesh>().GetComponent<Renderer>().sortingOrder = 18;
         moreCoinsBtn.GetComponent<tk2dSprite>().SortingOrder = 18;
 
-		GameObject.Find("Pointinghand").GetComponent<tk2dSprite>().SortingOrder = 17;
-        directionHand.GetComponent<tk2dSprite>().SortingOrder = 17;
+		GameObject.Find("Pointinghand").GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.UI;
+        directionHand.GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.UI;
 
-        GameObject.Find("CharacterBar").GetComponent<tk2dSprite>().SortingOrder = 17;
-        GameObject.Find("HeartsBack").GetComponent<tk2dSprite>().SortingOrder = 17;
+        GameObject.Find("CharacterBar").GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.UI;
+        GameObject.Find("HeartsBack").GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.UI;
         GameObject.Find("CharactersCount").GetComponent<TextMesh>().GetComponent<Renderer>().sortingOrder = 18;
-        pauseBtn.GetComponent<tk2dSprite>().SortingOrder = 17;
+        pauseBtn.GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.UI;
 
-        GameObject.Find("helpDesk").GetComponent<tk2dSprite>().SortingOrder = 17;
+        GameObject.Find("helpDesk").GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.UI;
         GameObject.Find("helpDeskCount").GetComponent<TextMesh>().GetComponent<Renderer>().sortingOrder = 18;
         moreAutoServBtn.GetComponent<tk2dSprite>().SortingOrder = 18;
 
-        GameObject.Find("RelaxFeature").GetComponent<tk2dSprite>().SortingOrder = 17;
+        GameObject.Find("RelaxFeature").GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.UI;
         relaxCountText.GetComponent<TextMesh>().GetComponent<Renderer>().sortingOrder = 18;
         moreRelaxBtn.GetComponent<tk2dSprite>().SortingOrder = 18;
 
-        GameObject.Find("Shampoo_rack").GetComponent<tk2dSprite>().SortingOrder = 5;
-		GameObject.Find("Biscuits_rack").GetComponent<tk2dSprite>().SortingOrder = 5;
-		GameObject.Find("Spices_rack").GetComponent<tk2dSprite>().SortingOrder = 5;
+        GameObject.Find("Shampoo_rack").GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.Racks;
+		GameObject.Find("Biscuits_rack").GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.Racks;
+		GameObject.Find("Spices_rack").GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.Racks;
 
-        GameObject.Find("Gum_rack").GetComponent<tk2dSprite>().SortingOrder = ITEMS_PER_RACK;
+        GameObject.Find("Gum_rack").GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.CounterItems;
         GameObject.Find("CandyShop_rack").GetComponent<tk2dSprite>().SortingOrder = 6;
         GameObject.Find("Milk_rack").GetComponent<tk2dSprite>().SortingOrder = 6;
         GameObject.Find("Grocery_rack").GetComponent<tk2dSprite>().SortingOrder = 6;
-        GameObject.Find("Bakery_rack").GetComponent<tk2dSprite>().SortingOrder = 5;
+        GameObject.Find("Bakery_rack").GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.Racks;
 
-		GameObject.Find("bg").GetComponent<Renderer>().sortingOrder = 3;
+		GameObject.Find("bg").GetComponent<Renderer>().sortingOrder = (int)GameManager.SortingOrder.Background;
 
-		GameObject.Find("Counter").GetComponent<tk2dSprite>().SortingOrder = 11;
-        GameObject.Find("TableCollider").GetComponent<Renderer>().sortingOrder = ITEMS_PER_RACK;
-        GameObject.Find("counterMachine").GetComponent<Renderer>().sortingOrder = ITEMS_PER_RACK;
+		GameObject.Find("Counter").GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.Counter;
+        GameObject.Find("TableCollider").GetComponent<Renderer>().sortingOrder = (int)GameManager.SortingOrder.CounterItems;
+        GameObject.Find("counterMachine").GetComponent<Renderer>().sortingOrder = (int)GameManager.SortingOrder.CounterItems;
         cashierDrawer.GetComponent<Renderer>().sortingOrder = 13;
         cashierBillSlip.GetComponent<Renderer>().sortingOrder = 13;
 
         scanner.GetComponent<Renderer>().sortingOrder = 13;
 
-        calculator.GetComponent<Renderer>().sortingOrder = 14;
+        calculator.GetComponent<Renderer>().sortingOrder = (int)GameManager.SortingOrder.Machines;
 
-        ccMachineImg.GetComponent<Renderer>().sortingOrder = ITEMS_PER_RACK;
+        ccMachineImg.GetComponent<Renderer>().sortingOrder = (int)GameManager.SortingOrder.CounterItems;
 
         GameObject cashTray = GameObject.Find("CashTray");
         cashTray.GetComponent<Renderer>().sortingOrder = 14;
@@ -81,10 +81,10 @@ public partial class LevelManagerScript : MonoBehaviour {
         GameObject.Find("PriceTag").GetComponent<Renderer>().sortingOrder = 14;
         GameObject.Find("price").GetComponent<Renderer>().sortingOrder = 14;
 
-        GameObject.Find("DayDialog").GetComponent<Renderer>().sortingOrder = 19;
-        GameObject.Find("EnterPrice").GetComponent<Renderer>().sortingOrder = ITEMS_PER_RACK;
-        GameObject.Find("EnterCorrectPrice").GetComponent<Renderer>().sortingOrder = ITEMS_PER_RACK;
-        GameObject.Find("EnterTotal").GetComponent<Renderer>().sortingOrder = ITEMS_PER_RACK;
+        GameObject.Find("DayDialog").GetComponent<Renderer>().sortingOrder = (int)GameManager.SortingOrder.Dialogs;
+        GameObject.Find("EnterPrice").GetComponent<Renderer>().sortingOrder = (int)GameManager.SortingOrder.CounterItems;
+        GameObject.Find("EnterCorrectPrice").GetComponent<Renderer>().sortingOrder = (int)GameManager.SortingOrder.CounterItems;
+        GameObject.Find("EnterTotal").GetComponent<Renderer>().sortingOrder = (int)GameManager.SortingOrder.CounterItems;
         
 		// Initialize heart icons
 		float posOffset = -0.1f;

@@ -57,7 +57,7 @@ public class MainMenuScript : MonoBehaviour
 		if (!PlayerPrefsX.GetBool ("isNotFirstTime", false)) {
 			PlayerPrefsX.SetBool ("isNotFirstTime", true);
 			GameManager.Instance.comingFromScene = GameManager.SceneName.MainMenu;
-			Application.LoadLevel (2);
+			Application.LoadLevel ((int)SceneIndex.LEVEL_SCREEN);
 		} else {
 			StartCoroutine (showRemainingMenu ());
 		}
@@ -74,7 +74,7 @@ public class MainMenuScript : MonoBehaviour
 	public void resetAllPreferences ()
 	{
 		gameObject.GetComponent<LockInApps> ().resetAllValues ();
-		Application.LoadLevel (2);
+		Application.LoadLevel ((int)SceneIndex.LEVEL_SCREEN);
 	}
 	
 	void Update ()
@@ -122,7 +122,7 @@ public class MainMenuScript : MonoBehaviour
 		GameObject.Find ("playBtn").GetComponent<tk2dButton> ().enabled = false;
 
 		yield return new WaitForSeconds (0.5f);		
-		Application.LoadLevel (2);
+		Application.LoadLevel ((int)SceneIndex.LEVEL_SCREEN);
 	}
 
 	void continueBtnPressed ()

@@ -37,7 +37,7 @@ public class Rating : MonoBehaviour
         // dialog slides in.
         if (PlayerPrefs.GetInt(Pref_RatinDialog) % ratingDialogAppearCounter == 0)
             {
-            PlayerPrefs.SetInt("RatingDialog", 1);
+            PlayerPrefs.SetInt(Pref_RatinDialogShow, 1);
             iTween.MoveTo(gameObject, iTween.Hash("x", 0f, "y", 0f, "time", 1f, "easeType", iTween.EaseType.easeOutBack));
             }
         }
@@ -49,7 +49,7 @@ public class Rating : MonoBehaviour
         }
     public void SendEmailBtnPress()
         {
-        PlayerPrefs.SetInt ("RatingDialog", 0);
+        PlayerPrefs.SetInt (Pref_RatinDialog, 0);
         GameObject.Find ("RatingDialog").transform.position = new Vector2 (500, 500);
         string email = ConsoliAds.Instance.SupportEmail ();
         String subject = MyEscapeURL  ("Feeback");
