@@ -810,649 +810,649 @@ public partial class LevelManagerScript : MonoBehaviour
         //Levels Initialization
         levels = new LevelBO[TOTAL_LEVELS];
 
-        int lev1 = 0;
+        int levelIndex = 0;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 2;
-        levels[lev1].itemsPerCustomer = 1;
-        levels[lev1].racks = new RackBO[3];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 2;
+        levels[levelIndex].itemsPerCustomer = 1;
+        levels[levelIndex].racks = new RackBO[3];
 
-        levels[lev1].racks[currentItem++]    = racks[2]; //milk
-        levels[lev1].racks[currentItem++]    = racks[4]; //grocery
-        levels[lev1].racks[currentItem++]    = racks[5]; //bakery
+        levels[levelIndex].racks[currentItem++]    = racks[2]; //milk
+        levels[levelIndex].racks[currentItem++]    = racks[4]; //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5]; //bakery
 
         //Level 2
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 2;
-        levels[lev1].itemsPerCustomer = 2;
-        levels[lev1].racks = new RackBO[3];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 2;
+        levels[levelIndex].itemsPerCustomer = 2;
+        levels[levelIndex].racks = new RackBO[3];
 
-        levels[lev1].racks[currentItem++]    = racks[2]; //milk
-        levels[lev1].racks[currentItem++]    = racks[4]; //grocery
-        levels[lev1].racks[currentItem++]    = racks[5]; //bakery
+        levels[levelIndex].racks[currentItem++]    = racks[2]; //milk
+        levels[levelIndex].racks[currentItem++]    = racks[4]; //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5]; //bakery
 
         //Level 3
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 2;
-        levels[lev1].itemsPerCustomer = 2;
-        levels[lev1].racks = new RackBO[4];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 2;
+        levels[levelIndex].itemsPerCustomer = 2;
+        levels[levelIndex].racks = new RackBO[4];
 
-        levels[lev1].racks[currentItem++]    = racks[2]; //milk
-        levels[lev1].racks[currentItem++]    = racks[4]; //grocery
-        levels[lev1].racks[currentItem++]    = racks[5]; //bakery
-        levels[lev1].racks[currentItem++]    = racks[0]; //shampoo
+        levels[levelIndex].racks[currentItem++]    = racks[2]; //milk
+        levels[levelIndex].racks[currentItem++]    = racks[4]; //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5]; //bakery
+        levels[levelIndex].racks[currentItem++]    = racks[0]; //shampoo
 
         //Level 4
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 3;
-        levels[lev1].itemsPerCustomer = 2;
-        levels[lev1].racks = new RackBO[4];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 3;
+        levels[levelIndex].itemsPerCustomer = 2;
+        levels[levelIndex].racks = new RackBO[4];
 
-        levels[lev1].racks[currentItem++]    = racks[2]; //milk
-        levels[lev1].racks[currentItem++]    = racks[4]; //grocery
-        levels[lev1].racks[currentItem++]    = racks[5]; //bakery
-        levels[lev1].racks[currentItem++]    = racks[0]; //shampoo
+        levels[levelIndex].racks[currentItem++]    = racks[2]; //milk
+        levels[levelIndex].racks[currentItem++]    = racks[4]; //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5]; //bakery
+        levels[levelIndex].racks[currentItem++]    = racks[0]; //shampoo
 
         //Level 5
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 3;
-        levels[lev1].itemsPerCustomer = 3;
-        levels[lev1].racks = new RackBO[5];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 3;
+        levels[levelIndex].itemsPerCustomer = 3;
+        levels[levelIndex].racks = new RackBO[5];
 
-        levels[lev1].racks[currentItem++]    = racks[2]; //milk
-        levels[lev1].racks[currentItem++]    = racks[4]; //grocery
-        levels[lev1].racks[currentItem++]    = racks[5]; //bakery
-        levels[lev1].racks[currentItem++]    = racks[0]; //shampoo
-        levels[lev1].racks[currentItem++]    = racks[1]; //biscuit
+        levels[levelIndex].racks[currentItem++]    = racks[2]; //milk
+        levels[levelIndex].racks[currentItem++]    = racks[4]; //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5]; //bakery
+        levels[levelIndex].racks[currentItem++]    = racks[0]; //shampoo
+        levels[levelIndex].racks[currentItem++]    = racks[1]; //biscuit
 
         //Level 6
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 3;
-        levels[lev1].itemsPerCustomer = 3;
-        levels[lev1].racks = new RackBO[5];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 3;
+        levels[levelIndex].itemsPerCustomer = 3;
+        levels[levelIndex].racks = new RackBO[5];
 
-        levels[lev1].racks[currentItem++]    = racks[2]; //milk
-        levels[lev1].racks[currentItem++]    = racks[4]; //grocery
-        levels[lev1].racks[currentItem++]    = racks[5]; //bakery
-        levels[lev1].racks[currentItem++]    = racks[0]; //shampoo
-        levels[lev1].racks[currentItem++]    = racks[1]; //biscuit
+        levels[levelIndex].racks[currentItem++]    = racks[2]; //milk
+        levels[levelIndex].racks[currentItem++]    = racks[4]; //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5]; //bakery
+        levels[levelIndex].racks[currentItem++]    = racks[0]; //shampoo
+        levels[levelIndex].racks[currentItem++]    = racks[1]; //biscuit
 
         //Level 7
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 5;
-        levels[lev1].itemsPerCustomer = 3;
-        levels[lev1].racks = new RackBO[6];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 5;
+        levels[levelIndex].itemsPerCustomer = 3;
+        levels[levelIndex].racks = new RackBO[6];
 
-        levels[lev1].racks[currentItem++]    = racks[2]; //milk
-        levels[lev1].racks[currentItem++]    = racks[4]; //grocery
-        levels[lev1].racks[currentItem++]    = racks[5]; //bakery
-        levels[lev1].racks[currentItem++]    = racks[8]; //shampooDetergent
-        levels[lev1].racks[currentItem++]    = racks[1]; //biscuit
-        levels[lev1].racks[currentItem++]    = racks[3]; //spices
+        levels[levelIndex].racks[currentItem++]    = racks[2]; //milk
+        levels[levelIndex].racks[currentItem++]    = racks[4]; //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5]; //bakery
+        levels[levelIndex].racks[currentItem++]    = racks[8]; //shampooDetergent
+        levels[levelIndex].racks[currentItem++]    = racks[1]; //biscuit
+        levels[levelIndex].racks[currentItem++]    = racks[3]; //spices
 
         //level 8
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 5;
-        levels[lev1].itemsPerCustomer = 3;
-        levels[lev1].racks = new RackBO[6];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 5;
+        levels[levelIndex].itemsPerCustomer = 3;
+        levels[levelIndex].racks = new RackBO[6];
 
-        levels[lev1].racks[currentItem++]    = racks[2]; //milk
-        levels[lev1].racks[currentItem++]    = racks[4]; //grocery
-        levels[lev1].racks[currentItem++]    = racks[5]; //bakery
-        levels[lev1].racks[currentItem++]    = racks[8]; //shampooDetergents
-        levels[lev1].racks[currentItem++]    = racks[1]; //biscuit
-        levels[lev1].racks[currentItem++]    = racks[3]; //spice
+        levels[levelIndex].racks[currentItem++]    = racks[2]; //milk
+        levels[levelIndex].racks[currentItem++]    = racks[4]; //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5]; //bakery
+        levels[levelIndex].racks[currentItem++]    = racks[8]; //shampooDetergents
+        levels[levelIndex].racks[currentItem++]    = racks[1]; //biscuit
+        levels[levelIndex].racks[currentItem++]    = racks[3]; //spice
 
         //Level 9
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 5;
-        levels[lev1].itemsPerCustomer = 3;
-        levels[lev1].racks = new RackBO[6];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 5;
+        levels[levelIndex].itemsPerCustomer = 3;
+        levels[levelIndex].racks = new RackBO[6];
 
-        levels[lev1].racks[currentItem++]    = racks[2]; //milk
-        levels[lev1].racks[currentItem++]    = racks[4]; //grocery
-        levels[lev1].racks[currentItem++]    = racks[5]; //bakery
-        levels[lev1].racks[currentItem++]    = racks[8]; //shampooDetergents
-        levels[lev1].racks[currentItem++]    = racks[1]; //biscuit
-        levels[lev1].racks[currentItem++]    = racks[3]; //spice
+        levels[levelIndex].racks[currentItem++]    = racks[2]; //milk
+        levels[levelIndex].racks[currentItem++]    = racks[4]; //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5]; //bakery
+        levels[levelIndex].racks[currentItem++]    = racks[8]; //shampooDetergents
+        levels[levelIndex].racks[currentItem++]    = racks[1]; //biscuit
+        levels[levelIndex].racks[currentItem++]    = racks[3]; //spice
 
         //Level 10
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 6;
-        levels[lev1].itemsPerCustomer = 4;
-        levels[lev1].racks = new RackBO[7];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 6;
+        levels[levelIndex].itemsPerCustomer = 4;
+        levels[levelIndex].racks = new RackBO[7];
 
-        levels[lev1].racks[currentItem++]    = racks[10]; //milkDrinks
-        levels[lev1].racks[currentItem++]    = racks[4]; //grocery
-        levels[lev1].racks[currentItem++]    = racks[5]; //bakery
-        levels[lev1].racks[currentItem++]    = racks[8]; //shampooDetergents
-        levels[lev1].racks[currentItem++]    = racks[1]; //biscuits
-        levels[lev1].racks[currentItem++]    = racks[3]; //spices
-        levels[lev1].racks[currentItem++]    = racks[6]; //candyshop
+        levels[levelIndex].racks[currentItem++]    = racks[10]; //milkDrinks
+        levels[levelIndex].racks[currentItem++]    = racks[4]; //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5]; //bakery
+        levels[levelIndex].racks[currentItem++]    = racks[8]; //shampooDetergents
+        levels[levelIndex].racks[currentItem++]    = racks[1]; //biscuits
+        levels[levelIndex].racks[currentItem++]    = racks[3]; //spices
+        levels[levelIndex].racks[currentItem++]    = racks[6]; //candyshop
 
         //Level 11
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 6;
-        levels[lev1].itemsPerCustomer = 4;
-        levels[lev1].racks = new RackBO[7];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 6;
+        levels[levelIndex].itemsPerCustomer = 4;
+        levels[levelIndex].racks = new RackBO[7];
 
-        levels[lev1].racks[currentItem++]    = racks[10];   //milk drink
-        levels[lev1].racks[currentItem++]    = racks[4];  //grocery
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[8];  //shampoodetergent
-        levels[lev1].racks[currentItem++]    = racks[1];
-        levels[lev1].racks[currentItem++]    = racks[3];
-        levels[lev1].racks[currentItem++]    = racks[6];
+        levels[levelIndex].racks[currentItem++]    = racks[10];   //milk drink
+        levels[levelIndex].racks[currentItem++]    = racks[4];  //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[8];  //shampoodetergent
+        levels[levelIndex].racks[currentItem++]    = racks[1];
+        levels[levelIndex].racks[currentItem++]    = racks[3];
+        levels[levelIndex].racks[currentItem++]    = racks[6];
 
         //Level 12
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 7;
-        levels[lev1].itemsPerCustomer = 4;
-        levels[lev1].racks = new RackBO[7];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 7;
+        levels[levelIndex].itemsPerCustomer = 4;
+        levels[levelIndex].racks = new RackBO[7];
 
-        levels[lev1].racks[currentItem++]    = racks[10]; //milk drinks
-        levels[lev1].racks[currentItem++]    = racks[4];  //grocery
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[8];  //shampoodetergent
-        levels[lev1].racks[currentItem++]    = racks[1];
-        levels[lev1].racks[currentItem++]    = racks[3];
-        levels[lev1].racks[currentItem++]    = racks[6];
+        levels[levelIndex].racks[currentItem++]    = racks[10]; //milk drinks
+        levels[levelIndex].racks[currentItem++]    = racks[4];  //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[8];  //shampoodetergent
+        levels[levelIndex].racks[currentItem++]    = racks[1];
+        levels[levelIndex].racks[currentItem++]    = racks[3];
+        levels[levelIndex].racks[currentItem++]    = racks[6];
 
         //Level 13
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 7;
-        levels[lev1].itemsPerCustomer = 4;
-        levels[lev1].racks = new RackBO[7];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 7;
+        levels[levelIndex].itemsPerCustomer = 4;
+        levels[levelIndex].racks = new RackBO[7];
 
-        levels[lev1].racks[currentItem++]    = racks[10];
-        levels[lev1].racks[currentItem++]    = racks[4];
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[8];
-        levels[lev1].racks[currentItem++]    = racks[1];
-        levels[lev1].racks[currentItem++]    = racks[3];
-        levels[lev1].racks[currentItem++]    = racks[6];
+        levels[levelIndex].racks[currentItem++]    = racks[10];
+        levels[levelIndex].racks[currentItem++]    = racks[4];
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[8];
+        levels[levelIndex].racks[currentItem++]    = racks[1];
+        levels[levelIndex].racks[currentItem++]    = racks[3];
+        levels[levelIndex].racks[currentItem++]    = racks[6];
 
         //Level 14
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 8;
-        levels[lev1].itemsPerCustomer = 5;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 8;
+        levels[levelIndex].itemsPerCustomer = 5;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[10];
-        levels[lev1].racks[currentItem++]    = racks[4];
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[8];
-        levels[lev1].racks[currentItem++]    = racks[9];
-        levels[lev1].racks[currentItem++]    = racks[3];
-        levels[lev1].racks[currentItem++]    = racks[6];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[10];
+        levels[levelIndex].racks[currentItem++]    = racks[4];
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[8];
+        levels[levelIndex].racks[currentItem++]    = racks[9];
+        levels[levelIndex].racks[currentItem++]    = racks[3];
+        levels[levelIndex].racks[currentItem++]    = racks[6];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 15
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 8;
-        levels[lev1].itemsPerCustomer = 5;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 8;
+        levels[levelIndex].itemsPerCustomer = 5;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[10];
-        levels[lev1].racks[currentItem++]    = racks[4];
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[8];
-        levels[lev1].racks[currentItem++]    = racks[9];
-        levels[lev1].racks[currentItem++]    = racks[3];
-        levels[lev1].racks[currentItem++]    = racks[6];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[10];
+        levels[levelIndex].racks[currentItem++]    = racks[4];
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[8];
+        levels[levelIndex].racks[currentItem++]    = racks[9];
+        levels[levelIndex].racks[currentItem++]    = racks[3];
+        levels[levelIndex].racks[currentItem++]    = racks[6];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 16
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 9;
-        levels[lev1].itemsPerCustomer = 5;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 9;
+        levels[levelIndex].itemsPerCustomer = 5;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[10];
-        levels[lev1].racks[currentItem++]    = racks[4];
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[8];
-        levels[lev1].racks[currentItem++]    = racks[9];
-        levels[lev1].racks[currentItem++]    = racks[3];
-        levels[lev1].racks[currentItem++]    = racks[6];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[10];
+        levels[levelIndex].racks[currentItem++]    = racks[4];
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[8];
+        levels[levelIndex].racks[currentItem++]    = racks[9];
+        levels[levelIndex].racks[currentItem++]    = racks[3];
+        levels[levelIndex].racks[currentItem++]    = racks[6];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 17
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 9;
-        levels[lev1].itemsPerCustomer = 5;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 9;
+        levels[levelIndex].itemsPerCustomer = 5;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[10];
-        levels[lev1].racks[currentItem++]    = racks[4];
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[9];
-        levels[lev1].racks[currentItem++]    = racks[11];
-        levels[lev1].racks[currentItem++]    = racks[6];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[10];
+        levels[levelIndex].racks[currentItem++]    = racks[4];
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[9];
+        levels[levelIndex].racks[currentItem++]    = racks[11];
+        levels[levelIndex].racks[currentItem++]    = racks[6];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 18
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 6;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 6;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[10];
-        levels[lev1].racks[currentItem++]    = racks[4];
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[9];
-        levels[lev1].racks[currentItem++]    = racks[11];
-        levels[lev1].racks[currentItem++]    = racks[6];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[10];
+        levels[levelIndex].racks[currentItem++]    = racks[4];
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[9];
+        levels[levelIndex].racks[currentItem++]    = racks[11];
+        levels[levelIndex].racks[currentItem++]    = racks[6];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 19
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 6;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 6;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];  //milk drinks jucies
-        levels[lev1].racks[currentItem++]    = racks[4];   //grocery
-        levels[lev1].racks[currentItem++]    = racks[5];   //bakery
-        levels[lev1].racks[currentItem++]    = racks[12];  //shampoodetergentsperfumes
-        levels[lev1].racks[currentItem++]    = racks[9];   //biscuitsjams
-        levels[lev1].racks[currentItem++]    = racks[11];
-        levels[lev1].racks[currentItem++]    = racks[6];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[14];  //milk drinks jucies
+        levels[levelIndex].racks[currentItem++]    = racks[4];   //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5];   //bakery
+        levels[levelIndex].racks[currentItem++]    = racks[12];  //shampoodetergentsperfumes
+        levels[levelIndex].racks[currentItem++]    = racks[9];   //biscuitsjams
+        levels[levelIndex].racks[currentItem++]    = racks[11];
+        levels[levelIndex].racks[currentItem++]    = racks[6];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 20
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 7;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 7;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];  //milk drinks jucies
-        levels[lev1].racks[currentItem++]    = racks[4];   //grocery
-        levels[lev1].racks[currentItem++]    = racks[5];   //bakery
-        levels[lev1].racks[currentItem++]    = racks[12];  //shampoodetergentsperfumes
-        levels[lev1].racks[currentItem++]    = racks[13];  //biscuitsjamsceriels
-        levels[lev1].racks[currentItem++]    = racks[15];  //spicesgrainsflour
-        levels[lev1].racks[currentItem++]    = racks[6];   //candyshop
-        levels[lev1].racks[currentItem++]    = racks[7];   //gums
+        levels[levelIndex].racks[currentItem++]    = racks[14];  //milk drinks jucies
+        levels[levelIndex].racks[currentItem++]    = racks[4];   //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5];   //bakery
+        levels[levelIndex].racks[currentItem++]    = racks[12];  //shampoodetergentsperfumes
+        levels[levelIndex].racks[currentItem++]    = racks[13];  //biscuitsjamsceriels
+        levels[levelIndex].racks[currentItem++]    = racks[15];  //spicesgrainsflour
+        levels[levelIndex].racks[currentItem++]    = racks[6];   //candyshop
+        levels[levelIndex].racks[currentItem++]    = racks[7];   //gums
 
         //Level 21
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 7;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 7;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];  //milk drinks jucies
-        levels[lev1].racks[currentItem++]    = racks[4];   //grocery
-        levels[lev1].racks[currentItem++]    = racks[5];   //bakery
-        levels[lev1].racks[currentItem++]    = racks[12];  //shampoodetergentsperfumes
-        levels[lev1].racks[currentItem++]    = racks[13];  //biscuitsjamsceriels
-        levels[lev1].racks[currentItem++]    = racks[15];  //spicesgrainsflour
-        levels[lev1].racks[currentItem++]    = racks[6];   //candyshop
-        levels[lev1].racks[currentItem++]    = racks[7];   //gums
+        levels[levelIndex].racks[currentItem++]    = racks[14];  //milk drinks jucies
+        levels[levelIndex].racks[currentItem++]    = racks[4];   //grocery
+        levels[levelIndex].racks[currentItem++]    = racks[5];   //bakery
+        levels[levelIndex].racks[currentItem++]    = racks[12];  //shampoodetergentsperfumes
+        levels[levelIndex].racks[currentItem++]    = racks[13];  //biscuitsjamsceriels
+        levels[levelIndex].racks[currentItem++]    = racks[15];  //spicesgrainsflour
+        levels[levelIndex].racks[currentItem++]    = racks[6];   //candyshop
+        levels[levelIndex].racks[currentItem++]    = racks[7];   //gums
 
         //Level 22
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 7;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 7;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[4];
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[6];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[4];
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[6];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 23
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 8;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 8;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[4];
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[6];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[4];
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[6];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 24
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 8;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 8;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[16];
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[6];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[16];
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[6];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 25
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 8;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 8;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[16];
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[6];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[16];
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[6];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 26
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 8;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 8;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[16];
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[17];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[16];
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[17];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 27
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 8;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 8;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[16];
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[17];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[16];
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[17];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 28
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 8;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 8;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[16];
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[17];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[16];
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[17];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 29
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 8;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 8;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[16];
-        levels[lev1].racks[currentItem++]    = racks[5];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[17];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[16];
+        levels[levelIndex].racks[currentItem++]    = racks[5];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[17];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 30
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 8;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 8;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[16];
-        levels[lev1].racks[currentItem++]    = racks[18];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[17];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[16];
+        levels[levelIndex].racks[currentItem++]    = racks[18];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[17];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 31
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 7;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 7;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[16];
-        levels[lev1].racks[currentItem++]    = racks[18];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[17];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[16];
+        levels[levelIndex].racks[currentItem++]    = racks[18];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[17];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 32
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 7;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 7;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[16];
-        levels[lev1].racks[currentItem++]    = racks[18];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[17];
-        levels[lev1].racks[currentItem++]    = racks[7];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[16];
+        levels[levelIndex].racks[currentItem++]    = racks[18];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[17];
+        levels[levelIndex].racks[currentItem++]    = racks[7];
 
         //Level 33
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 7;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 7;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[16];
-        levels[lev1].racks[currentItem++]    = racks[18];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[17];
-        levels[lev1].racks[currentItem++]    = racks[19];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[16];
+        levels[levelIndex].racks[currentItem++]    = racks[18];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[17];
+        levels[levelIndex].racks[currentItem++]    = racks[19];
 
         //Level 34
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 6;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 6;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[16];
-        levels[lev1].racks[currentItem++]    = racks[18];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[17];
-        levels[lev1].racks[currentItem++]    = racks[19];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[16];
+        levels[levelIndex].racks[currentItem++]    = racks[18];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[17];
+        levels[levelIndex].racks[currentItem++]    = racks[19];
 
         //Level 35
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 6;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 6;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[16];
-        levels[lev1].racks[currentItem++]    = racks[18];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[17];
-        levels[lev1].racks[currentItem++]    = racks[19];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[16];
+        levels[levelIndex].racks[currentItem++]    = racks[18];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[17];
+        levels[levelIndex].racks[currentItem++]    = racks[19];
 
         //Level 36
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 6;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 6;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[20];
-        levels[lev1].racks[currentItem++]    = racks[18];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[17];
-        levels[lev1].racks[currentItem++]    = racks[19];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[20];
+        levels[levelIndex].racks[currentItem++]    = racks[18];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[17];
+        levels[levelIndex].racks[currentItem++]    = racks[19];
 
         //Level 37
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 5;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 5;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[20];
-        levels[lev1].racks[currentItem++]    = racks[18];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[17];
-        levels[lev1].racks[currentItem++]    = racks[19];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[20];
+        levels[levelIndex].racks[currentItem++]    = racks[18];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[17];
+        levels[levelIndex].racks[currentItem++]    = racks[19];
 
         //Level 38
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 5;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 5;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[20];
-        levels[lev1].racks[currentItem++]    = racks[18];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[21];
-        levels[lev1].racks[currentItem++]    = racks[19];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[20];
+        levels[levelIndex].racks[currentItem++]    = racks[18];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[21];
+        levels[levelIndex].racks[currentItem++]    = racks[19];
 
         //Level 39
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 5;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 5;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[20];
-        levels[lev1].racks[currentItem++]    = racks[18];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[21];
-        levels[lev1].racks[currentItem++]    = racks[19];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[20];
+        levels[levelIndex].racks[currentItem++]    = racks[18];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[21];
+        levels[levelIndex].racks[currentItem++]    = racks[19];
 
         //Level 40
-        lev1++;
+        levelIndex++;
         currentItem = 0;
-        levels[lev1] = new LevelBO();
-        levels[lev1].totalCustomers = 10;
-        levels[lev1].itemsPerCustomer = 5;
-        levels[lev1].racks = new RackBO[8];
+        levels[levelIndex] = new LevelBO();
+        levels[levelIndex].totalCustomers = 10;
+        levels[levelIndex].itemsPerCustomer = 5;
+        levels[levelIndex].racks = new RackBO[8];
 
-        levels[lev1].racks[currentItem++]    = racks[14];
-        levels[lev1].racks[currentItem++]    = racks[20];
-        levels[lev1].racks[currentItem++]    = racks[22];
-        levels[lev1].racks[currentItem++]    = racks[12];
-        levels[lev1].racks[currentItem++]    = racks[13];
-        levels[lev1].racks[currentItem++]    = racks[15];
-        levels[lev1].racks[currentItem++]    = racks[21];
-        levels[lev1].racks[currentItem++]    = racks[19];
+        levels[levelIndex].racks[currentItem++]    = racks[14];
+        levels[levelIndex].racks[currentItem++]    = racks[20];
+        levels[levelIndex].racks[currentItem++]    = racks[22];
+        levels[levelIndex].racks[currentItem++]    = racks[12];
+        levels[levelIndex].racks[currentItem++]    = racks[13];
+        levels[levelIndex].racks[currentItem++]    = racks[15];
+        levels[levelIndex].racks[currentItem++]    = racks[21];
+        levels[levelIndex].racks[currentItem++]    = racks[19];
     }
 }
