@@ -38,8 +38,8 @@ public class BonusSceneScript : MonoBehaviour {
 		Debug.LogError("......... LAST DATE "+savedTime);
 		DateTime LastMinimizedDate = DateTime.Parse(savedTime); 
 		Debug.LogError("......... date Format "+DateTime.Now.Subtract(LastMinimizedDate).Days);
-		int daysPassed = (int)DateTime.Now.Subtract(LastMinimizedDate).TotalMinutes;
-		if(daysPassed >= 480){
+		int minutesPassed = (int)DateTime.Now.Subtract(LastMinimizedDate).TotalMinutes;
+		if(minutesPassed >= 480){
 			return true;
 		}
 		return false;
@@ -123,13 +123,13 @@ public class BonusSceneScript : MonoBehaviour {
 		
 		GameObject selBox=null;
 		for(int i=0;i<MainObjBonusScene.transform.childCount;i++) {
-			GameObject gObjt= MainObjBonusScene.transform.GetChild(i).gameObject;
-			if(gObjt.transform.name.Contains("Box")&& !gObjt.transform.name.Contains(sender.name)){
-				gObjt.SetActive(false);
+			GameObject child= MainObjBonusScene.transform.GetChild(i).gameObject;
+			if(child.transform.name.Contains("Box")&& !child.transform.name.Contains(sender.name)){
+				child.SetActive(false);
 			}
-			else if(gObjt.transform.name.Contains(sender.name)){
+			else if(child.transform.name.Contains(sender.name)){
 				
-				selBox=gObjt;
+				selBox=child;
 				selBox.GetComponent<BoxCollider> ().enabled = false;
 				// Stops any tween still on the box so the slide to centre starts from where it is.
 				iTween.Stop (selBox);

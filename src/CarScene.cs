@@ -13,7 +13,7 @@ public class CarScene : MonoBehaviour {
 	/// Subtracted from the camera ZoomFactor on each zoomOut step, so 20 steps take 1.3 down to
 	/// about 1.
 	/// </summary>
-	private float zoomFactor=0.015f;
+	private float zoomStep=0.015f;
 
 	public CarScene () {
 	}
@@ -52,7 +52,7 @@ public class CarScene : MonoBehaviour {
 		// Each pass lowers the zoom one step and starts a new coroutine for the next step. Once
 		// the zoom is at or below 1, it is set to exactly 1.
 		if (GameObject.Find ("tk2dCamera").GetComponent<tk2dCamera> ().ZoomFactor > 1) {
-			GameObject.Find ("tk2dCamera").GetComponent<tk2dCamera> ().ZoomFactor = GameObject.Find ("tk2dCamera").GetComponent<tk2dCamera> ().ZoomFactor - zoomFactor;
+			GameObject.Find ("tk2dCamera").GetComponent<tk2dCamera> ().ZoomFactor = GameObject.Find ("tk2dCamera").GetComponent<tk2dCamera> ().ZoomFactor - zoomStep;
 			yield return new WaitForSeconds (0.001f);
 			StartCoroutine (zoomOut ());
 		} else {

@@ -12,7 +12,7 @@ public class Drag : MonoBehaviour
 		bool isCollided;
 		int i = 13;
 
-		int sortingLayer;
+		int sortingOrder;
 		private Vector2 currentPos;
 
 		public event Action ActionDownEvent;
@@ -30,7 +30,7 @@ public class Drag : MonoBehaviour
 				if (ActionDownEvent != null) {
 						ActionDownEvent ();
 				}
-				sortingLayer = gameObject.GetComponent<tk2dSprite>().SortingOrder;
+				sortingOrder = gameObject.GetComponent<tk2dSprite>().SortingOrder;
 
 				if (gameObject == GameObject.Find ("orderItem")) {
 						itemPicked = gameObject;
@@ -63,13 +63,13 @@ public class Drag : MonoBehaviour
 										isCollided = true;
 										GameObject.Find ("LevelManager").SendMessage ("recieptGiven");
 										Destroy (gameObject.GetComponent<Drag> ());
-										gameObject.GetComponent<tk2dSprite> ().SortingOrder = sortingLayer;
+										gameObject.GetComponent<tk2dSprite> ().SortingOrder = sortingOrder;
 								}
 						} else if (gameObject == GameObject.Find ("POSbillSlip")) {
 								if (gameObject.GetComponent<Collider> ().bounds.Intersects (GameObject.Find ("Col_billSlip").GetComponent<Collider> ().bounds)) {
 										isCollided = true;
 										GameObject.Find ("LevelManager").SendMessage ("recieptGiven");
-										gameObject.GetComponent<tk2dSprite> ().SortingOrder = sortingLayer;
+										gameObject.GetComponent<tk2dSprite> ().SortingOrder = sortingOrder;
 										Destroy (gameObject.GetComponent<Drag> ());
 								}
 						}
@@ -89,7 +89,7 @@ public class Drag : MonoBehaviour
 				if (ActionUpEvent != null) {
 						ActionUpEvent ();
 				}
-				gameObject.GetComponent<tk2dSprite> ().SortingOrder = sortingLayer;
+				gameObject.GetComponent<tk2dSprite> ().SortingOrder = sortingOrder;
 		}
 		IEnumerator resetScale (float time)
 		{

@@ -17,7 +17,7 @@ public class ExitDialog : MonoBehaviour
     void Update ()
         {
        if(Application.platform == RuntimePlatform.Android)
-                if (PlayerPrefs.GetInt(Rating.Pref_RatinDialogShow) == 0)
+                if (PlayerPrefs.GetInt(Rating.Pref_RatingDialogShow) == 0)
                     if (Input.GetKey(KeyCode.Escape))
                         {
                             iTween.MoveTo(gameObject, iTween.Hash("x", 0f, "y", 0f, "time", 1f, "easeType", iTween.EaseType.easeOutBack));

@@ -207,7 +207,7 @@ public partial class LevelManagerScript : MonoBehaviour
 
     }
 
-    void setDialogsSortingLayer(GameObject obj)
+    void setDialogsSortingOrder(GameObject obj)
     {
         obj.GetComponent<tk2dSprite>().SortingOrder = (int)GameManager.SortingOrder.Dialogs;
         for (int i = 0; i < obj.transform.childCount; i++)
@@ -273,10 +273,10 @@ public partial class LevelManagerScript : MonoBehaviour
     bool isRackUnlocked()
     {
         string itemName = customers[currentCustomer].order.items[currentItem].itemName;
-        int l = itemName.IndexOf("_");
-        if (l > 0)
+        int underscoreIndex = itemName.IndexOf("_");
+        if (underscoreIndex > 0)
         {
-            string rackName = itemName.Substring(0, l);
+            string rackName = itemName.Substring(0, underscoreIndex);
             if (rackName == "Shampoos" && PlayerPrefsX.GetBool("SHAMPOORACK_LOCKED"))
             {
                 return false;

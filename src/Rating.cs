@@ -13,8 +13,8 @@ public class Rating : MonoBehaviour
     /// Both constants name the same PlayerPrefs key, so the launch counter and the shown flag that
     /// ExitDialog reads are one entry.
     /// </summary>
-    const String Pref_RatinDialog = "RatingDialog";
-    public const String Pref_RatinDialogShow = "RatingDialog";
+    const String Pref_RatingDialog = "RatingDialog";
+    public const String Pref_RatingDialogShow = "RatingDialog";
 
 
     GameObject rateUsDialog;
@@ -28,16 +28,16 @@ public class Rating : MonoBehaviour
 
         rateUsDialog = GameObject.Find("RatingDialog");
 
-        int ratingDialogCounter = PlayerPrefs.GetInt(Pref_RatinDialog);
+        int ratingDialogCounter = PlayerPrefs.GetInt(Pref_RatingDialog);
 
         ratingDialogCounter += 1;
-        PlayerPrefs.SetInt(Pref_RatinDialog, ratingDialogCounter);
+        PlayerPrefs.SetInt(Pref_RatingDialog, ratingDialogCounter);
 
         // With the default of 5, a stored 4 becomes 5, 5 % 5 is 0, so the key is set to 1 and the
         // dialog slides in.
-        if (PlayerPrefs.GetInt(Pref_RatinDialog) % ratingDialogAppearCounter == 0)
+        if (PlayerPrefs.GetInt(Pref_RatingDialog) % ratingDialogAppearCounter == 0)
             {
-            PlayerPrefs.SetInt(Pref_RatinDialogShow, 1);
+            PlayerPrefs.SetInt(Pref_RatingDialogShow, 1);
             iTween.MoveTo(gameObject, iTween.Hash("x", 0f, "y", 0f, "time", 1f, "easeType", iTween.EaseType.easeOutBack));
             }
         }
@@ -49,7 +49,7 @@ public class Rating : MonoBehaviour
         }
     public void SendEmailBtnPress()
         {
-        PlayerPrefs.SetInt (Pref_RatinDialog, 0);
+        PlayerPrefs.SetInt (Pref_RatingDialog, 0);
         GameObject.Find ("RatingDialog").transform.position = new Vector2 (500, 500);
         string email = ConsoliAds.Instance.SupportEmail ();
         String subject = MyEscapeURL  ("Feeback");
@@ -65,7 +65,7 @@ public class Rating : MonoBehaviour
         {
 
 
-        PlayerPrefs.SetInt(Pref_RatinDialog, 0);
+        PlayerPrefs.SetInt(Pref_RatingDialog, 0);
         GameObject.Find("RatingDialog").transform.position = new Vector2(500, 500);
         // Saved in the device's local date format, as a plain string.
         PlayerPrefs.SetString("RatingDate", DateTime.Now.ToString());
@@ -83,7 +83,7 @@ public class Rating : MonoBehaviour
     public int ratingDialogAppearCounter = 5;
     public void LaterBtnPress()
         {
-        PlayerPrefs.SetInt(Pref_RatinDialog, 0);
+        PlayerPrefs.SetInt(Pref_RatingDialog, 0);
         GameObject.Find("RatingDialog").transform.position = new Vector2(500, 500);
         }
     }

@@ -6,18 +6,18 @@ public class RotationEffectScript : MonoBehaviour {
 	public int rotationValue;
 
 	void Start () {
-		rotate1 ();
+		rotateForward ();
 	}
 	
 	void Update () {
 	
 	}
 	
-	public void rotate1(){
-		iTween.RotateTo(gameObject,iTween.Hash(rotationAxis,rotationValue,"time",1f,"oncomplete","rotate2","oncompletetarget",transform.gameObject));		
+	public void rotateForward(){
+		iTween.RotateTo(gameObject,iTween.Hash(rotationAxis,rotationValue,"time",1f,"oncomplete","rotateBackward","oncompletetarget",transform.gameObject));		
 	}
 	
-	public void rotate2(){
-		iTween.RotateTo(gameObject,iTween.Hash(rotationAxis,-rotationValue,"time",1f,"oncomplete","rotate1","oncompletetarget",transform.gameObject));	
+	public void rotateBackward(){
+		iTween.RotateTo(gameObject,iTween.Hash(rotationAxis,-rotationValue,"time",1f,"oncomplete","rotateForward","oncompletetarget",transform.gameObject));	
 	}
 }

@@ -324,7 +324,7 @@ public class StoreScene : MonoBehaviour {
 
         
 
-        int ii = 0, j = 0, k = 0;
+        int powerUpCount = 0, upgradeCount = 0, specialCount = 0;
 
 		powerUpItems = new StoreItemBO[TOTAL_POWERUPS];
         specialItems = new StoreItemBO[TOTAL_SPECIALS];
@@ -333,20 +333,20 @@ public class StoreScene : MonoBehaviour {
 		for(int i=0;i<inAppItems.Length;i++ ){
 			if(inAppItems[i].getItemType()==StoreItemBO.ItemType.PowerUp){
 				Debug.Log("iteration value"+i);
-				powerUpItems[ii] = inAppItems[i];
-				ii++;
+				powerUpItems[powerUpCount] = inAppItems[i];
+				powerUpCount++;
 			}
 
 
 			else if(inAppItems[i].getItemType()==StoreItemBO.ItemType.Upgrade){
-				upgradeItems[j] = inAppItems[i];
-				j++;
+				upgradeItems[upgradeCount] = inAppItems[i];
+				upgradeCount++;
 			}
 
             else if (inAppItems[i].getItemType() == StoreItemBO.ItemType.Special){
                 Debug.Log("iteration value of special"+i);
-                specialItems[k] = inAppItems[i];
-                k++;
+                specialItems[specialCount] = inAppItems[i];
+                specialCount++;
             }
 		}
 	}
@@ -380,7 +380,7 @@ public class StoreScene : MonoBehaviour {
 
 		tk2dSprite sprite;
 
-		float k = .53f;
+		float rowY = .53f;
 
 		for(int j=0;j<items.Length;j++){
 
@@ -466,21 +466,21 @@ public class StoreScene : MonoBehaviour {
 			if(type == StoreItemBO.ItemType.PowerUp)
 			{
 				MainRow.transform.parent = GameObject.Find("Content_Powerups").transform;
-				MainRow.transform.position = new Vector3(0f, k, 0f);
-				k--;
+				MainRow.transform.position = new Vector3(0f, rowY, 0f);
+				rowY--;
 			}
 
 			else if(type == StoreItemBO.ItemType.Upgrade)
 			{
 				MainRow.transform.parent = GameObject.Find("Content_Upgrade").transform;
-				MainRow.transform.position = new Vector3(0f, k, 0f);
-				k--;
+				MainRow.transform.position = new Vector3(0f, rowY, 0f);
+				rowY--;
 
                 if (GameManager.Instance.currentLevelUpdates != null)
                 {
-                    for (int cnter = 0; cnter < GameManager.Instance.currentLevelUpdates.Length; cnter++)
+                    for (int i = 0; i < GameManager.Instance.currentLevelUpdates.Length; i++)
                     {
-                        if (GameManager.Instance.currentLevelUpdates[cnter] == items[j].getPreferenceKey() && PlayerPrefsX.GetBool(items[j].getPreferenceKey()) == true)
+                        if (GameManager.Instance.currentLevelUpdates[i] == items[j].getPreferenceKey() && PlayerPrefsX.GetBool(items[j].getPreferenceKey()) == true)
                         {
                             itemBgImg.AddComponent<ButtonEffect>();
                         }
@@ -491,8 +491,8 @@ public class StoreScene : MonoBehaviour {
             else if (type == StoreItemBO.ItemType.Special)
             {
                 MainRow.transform.parent = GameObject.Find("Content_Specials").transform;
-                MainRow.transform.position = new Vector3(0f, k, 0f);
-                k--;
+                MainRow.transform.position = new Vector3(0f, rowY, 0f);
+                rowY--;
             }
 
 			MainRow.transform.localPosition = new Vector3(MainRow.transform.localPosition.x, MainRow.transform.localPosition.y, 0f);

@@ -9,7 +9,7 @@ public class ZoomInOutEffectScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StartCoroutine (fun1());		
+		StartCoroutine (stretchWide());		
 	}
 
 	// Update is called once per frame
@@ -17,17 +17,17 @@ public class ZoomInOutEffectScript : MonoBehaviour {
 
 	}
 
-	IEnumerator fun1()
+	IEnumerator stretchWide()
 	{
 		iTween.ScaleTo(gameObject, iTween.Hash("x",(1+x),"y",(1-y), "time",time, "easeType", iTween.EaseType.linear));
 		yield return new WaitForSeconds(time);
-		StartCoroutine (fun2());		
+		StartCoroutine (stretchTall());		
 	}
 
-	IEnumerator fun2()
+	IEnumerator stretchTall()
 	{
 		iTween.ScaleTo(gameObject, iTween.Hash("x",(1-x),"y",(1+y), "time",time, "easeType", iTween.EaseType.linear));
 		yield return new WaitForSeconds(time);
-		StartCoroutine (fun1());		
+		StartCoroutine (stretchWide());		
 	}
 }
