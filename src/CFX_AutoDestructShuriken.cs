@@ -20,7 +20,7 @@ public class CFX_AutoDestructShuriken : MonoBehaviour
     {
         ParticleSystem ps = GetComponent<ParticleSystem>();
 
-        while(true && ps && ps != null)
+        while(ps != null)
         {
             yield return new WaitForSeconds(0.5f);
             if (!ps.IsAlive(true))
